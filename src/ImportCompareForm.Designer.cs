@@ -124,6 +124,7 @@ namespace BelveTo
             this.TextItem_checkBox1.TabIndex = 1;
             this.TextItem_checkBox1.Text = "모두 선택 / 해제";
             this.TextItem_checkBox1.UseVisualStyleBackColor = true;
+            this.TextItem_checkBox1.Click += new System.EventHandler(this.TextItem_checkBox1_Click);
             // 
             // tabPage4
             // 
@@ -155,6 +156,7 @@ namespace BelveTo
             this.ChartItem_checkBox1.TabIndex = 1;
             this.ChartItem_checkBox1.Text = "모두 선택 / 해제";
             this.ChartItem_checkBox1.UseVisualStyleBackColor = true;
+            this.ChartItem_checkBox1.Click += new System.EventHandler(this.ChartItem_checkBox1_Click);
             // 
             // tabPage3
             // 
@@ -186,6 +188,7 @@ namespace BelveTo
             this.TableItem_checkBox1.TabIndex = 1;
             this.TableItem_checkBox1.Text = "모두 선택 / 해제";
             this.TableItem_checkBox1.UseVisualStyleBackColor = true;
+            this.TableItem_checkBox1.Click += new System.EventHandler(this.TableItem_checkBox1_Click);
             // 
             // tabPage2
             // 
@@ -218,6 +221,7 @@ namespace BelveTo
             this.ImageItem_checkBox1.TabIndex = 1;
             this.ImageItem_checkBox1.Text = "모두 선택 / 해제";
             this.ImageItem_checkBox1.UseVisualStyleBackColor = true;
+            this.ImageItem_checkBox1.Click += new System.EventHandler(this.ImageItem_checkBox1_Click);
             // 
             // tabControl1
             // 
@@ -263,6 +267,7 @@ namespace BelveTo
             this.ImageFileItem_checkBox1.TabIndex = 1;
             this.ImageFileItem_checkBox1.Text = "모두 선택 / 해제";
             this.ImageFileItem_checkBox1.UseVisualStyleBackColor = true;
+            this.ImageFileItem_checkBox1.Click += new System.EventHandler(this.ImageFileItem_checkBox1_Click);
             // 
             // tabPage5
             // 

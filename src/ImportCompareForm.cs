@@ -1,6 +1,6 @@
 /*
  * Shows a tabbed dialog of check-box lists (texts, images, image files, tables, charts) and turns
- * the ticked rows into an array of WordControl.ITEM_TAG records, read through retStructure. The
+ * the ticked rows into an array of ITEM_TAG records, read through retStructure. The
  * constructor that takes a document and received parts stores them in static fields, and
  * FindBookMarkAtStructure later searches those parts by rebuilding bookmark names. Each list is
  * set up by its *ListViewSet method, which clears it, so that call must come before rows are
@@ -87,7 +87,7 @@ namespace BelveTo
         /// sets them, and they must be non-null before that search runs, because its loop reads
         /// Length.
         /// </summary>
-        public static WordControl.ITEM_TAG[] contStruct;
+        public static ITEM_TAG[] contStruct;
         public static IntPtr iNotEqualViewFlag;
         
         /// <summary>
@@ -105,7 +105,7 @@ namespace BelveTo
         /// TranslateResourceName runs after InitializeComponent because it writes to controls that
         /// InitializeComponent creates.
         /// </summary>
-        public ImportCompareForm(Microsoft.Office.Interop.Word.Document interfaceDocument, WordControl.ITEM_TAG[] rcvContents, IntPtr ViewFlag)
+        public ImportCompareForm(Microsoft.Office.Interop.Word.Document interfaceDocument, ITEM_TAG[] rcvContents, IntPtr ViewFlag)
         {
             // Form  세팅
             InitializeComponent();
@@ -113,6 +113,53 @@ namespace BelveTo
             contStruct = rcvContents;
             iNotEqualViewFlag = IntPtr.Zero;
             TranslateResourceName();
+        }
+
+        /// <summary>
+        /// Sets the captions and the five lists up, then lists each bookmark named
+        /// product_type_extinfo on the tab of its type. A row holds the received part's caption
+        /// (or the extension info), the remarks that FindBookMarkAtStructure gives, the product and
+        /// the extension info; a bookmark with no received part is tagged "DISABLE".
+        /// </summary>
+        private void ImportCompareForm_Load(object sender, EventArgs e)
+        {
+            ButtonCaptionSet();
+            TextListViewSet();
+            ImageListViewSet();
+            ImageFileListViewSet();
+            TableListViewSet();
+            ChartListViewSet();
+
+            string[] types = { "TXT", "IMG", "IFL", "TBL", "CHT" };
+            ListView[] lists = { Text_listView1, Image_listView1, ImageFile_listView1, Table_listView1, Chart_listView1 };
+
+            RefBookMarks = RefDocument.Bookmarks;
+            foreach (Word.Bookmark bookMark in RefBookMarks)
+            {
+                for (int i = 0; i < types.Length; i++)
+                {
+                    int iPos = bookMark.Name.IndexOf("_" + types[i] + "_");
+                    if (iPos <= 0) continue;
+
+                    string sProduct = bookMark.Name.Substring(0, iPos);
+                    string sExtInfo = bookMark.Name.Substring(iPos + types[i].Length + 2);
+                    string sCaption = sExtInfo;
+                    string sRemarks = FindBookMarkAtStructure(bookMark.Name);
+                    foreach (ITEM_TAG part in contStruct)
+                    {
+                        if (part.sProductInfo + "_" + part.sType + "_" + part.sExtInfo.Replace(" ", "_") == bookMark.Name)
+                        {
+                            sExtInfo = part.sExtInfo;
+                            if (part.sCaption.Trim() != "") sCaption = part.sCaption;
+                        }
+                    }
+
+                    ListViewItem lItem = new ListViewItem(new string[] { sCaption, sRemarks, sProduct, sExtInfo });
+                    if (sRemarks == "NONE") lItem.Tag = "DISABLE";
+                    lists[i].Items.Add(lItem);
+                    break;
+                }
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -470,16 +517,16 @@ namespace BelveTo
         /// the length is 3; indices 0 and 1 hold "TXT" entries and index 2 holds the "CHT" entry.
         /// With nothing checked, the array is empty.
         /// </summary>
-        public WordControl.ITEM_TAG[] retStructure
+        public ITEM_TAG[] retStructure
         {
             get
             {
                 // iArrayIndex ends up equal to this length only if no check state changes between
                 // counting and copying.
-                WordControl.ITEM_TAG[] rStruct = new WordControl.ITEM_TAG[SelectedTotViewItemCount];
+                ITEM_TAG[] rStruct = new ITEM_TAG[SelectedTotViewItemCount];
                 // One working record is reused for every row, and each loop sets all of its string
                 // fields before storing it.
-                WordControl.ITEM_TAG tmpITEM = new WordControl.ITEM_TAG();
+                ITEM_TAG tmpITEM = new ITEM_TAG();
                 int i, iArrayIndex = 0;
 
                 for (i = 0; i < Text_listView1.Items.Count; i++)

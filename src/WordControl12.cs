@@ -196,6 +196,22 @@ namespace BelveTo
 			return wordWnd;
 		}
 
+		public void CreateWord(string FullPath, string ProdInfo, string ModelPath, string paraCulture)
+		{
+			mProdPath = FullPath;
+			mProdInfo = ProdInfo;
+			mModelPath = ModelPath;
+			mCulture = paraCulture;
+			TC.INSTANCE.ChangeLanguage(mCulture);
+
+			wd = new Microsoft.Office.Interop.Word.ApplicationClass();
+			wd.DocumentBeforeClose += new ApplicationEvents4_DocumentBeforeCloseEventHandler(OnClose);
+			wd.DocumentOpen += new ApplicationEvents4_DocumentOpenEventHandler(OnOpenDoc);
+			wd.NewDocument += new ApplicationEvents4_NewDocumentEventHandler(OnNewDoc);
+			wd.DocumentBeforeSave += new ApplicationEvents4_DocumentBeforeSaveEventHandler(OnBeforeSave);
+			((ApplicationEvents4_Event)wd).Quit += new ApplicationEvents4_QuitEventHandler(OnQuit);
+		}
+
 		public static bool CloseControl(int hWnd)
 		{
 			if (myControl == null)
@@ -856,6 +872,25 @@ namespace BelveTo
 			PostMessage(m_parentWnd, WM_USER, WU_TEMPLETE, 0);
 		}
 
+		private void AddPopUp(int k)
+		{
+			sendTemplete = (CommandBarButton)wd.CommandBars[k].Controls.Add(MsoControlType.msoControlButton, varMissing, varMissing, varMissing, varTrue);
+			sendTemplete.Tag = "0";
+			sendTemplete.Caption = TC._K("EXPORT_TEMPLETE");
+			sendTemplete.Click += new _CommandBarButtonEvents_ClickEventHandler(sendTemplete_Click);
+		}
+
+		private bool FindContentsUseBookmark(string strBookMark, ref Microsoft.Office.Interop.Word.Range findRange)
+		{
+			if (!MyDocument.Bookmarks.Exists(strBookMark))
+				return false;
+
+			object oBookMark = strBookMark;
+			findRange = MyDocument.Bookmarks.get_Item(ref oBookMark).Range;
+			findRange.Select();
+			return true;
+		}
+
 		public static void DocumentSave(string t_fileName)
 		{
 			if (myControl == null)
@@ -907,7 +942,7 @@ namespace BelveTo
 			MoveWindow(wordWnd, 0, 0, wr.right - wr.left, wr.bottom - wr.top, true);
 		}
 
-		public static int EmbedWordInside(int itemCnt, ITEM_TAG[] IF_Contents)
+		public static int EmbedWordInside(int itemCnt, ImportCompareForm.ITEM_TAG[] IF_Contents)
 		{
 			IntPtr ipItemCnt = new IntPtr(itemCnt);
 			int result = myControl.EmbedWordInside_Managed(ipItemCnt, IF_Contents);
@@ -922,7 +957,7 @@ namespace BelveTo
 			return result;
 		}
 
-		public int EmbedWordInside_Managed(IntPtr itemCnt, ITEM_TAG[] IfContents)
+		public int EmbedWordInside_Managed(IntPtr itemCnt, ImportCompareForm.ITEM_TAG[] IfContents)
 		{
 			bool dbRes = true;
 			int result = 0;
@@ -973,38 +1008,38 @@ namespace BelveTo
 
 		//ExportWordInside에서 다이얼로그를 넘겨서 뷰에서 바로 호출하던것을
 		//여기서 다이얼로그를 생성하도록 하고 result에 대해 뷰에서 처리하게 수정함
-		public static ITEM_TAG[] ExportWordInside(int itemCnt, int viewFlag, ITEM_TAG[] IF_Contents)
+		public static ImportCompareForm.ITEM_TAG[] ExportWordInside(int itemCnt, int viewFlag, ImportCompareForm.ITEM_TAG[] IF_Contents)
 		{
 			IntPtr ipItemCnt = new IntPtr(itemCnt);
 			IntPtr ipViewFlag = new IntPtr(viewFlag);
 			return myControl.ExportWordInside_Managed(ipItemCnt, ipViewFlag, IF_Contents);
 		}
 
-		public ITEM_TAG[] ExportWordInside_Managed(IntPtr itemCnt, IntPtr NotCompViewFlag, ITEM_TAG[] rcvContents)
+		public ImportCompareForm.ITEM_TAG[] ExportWordInside_Managed(IntPtr itemCnt, IntPtr NotCompViewFlag, ImportCompareForm.ITEM_TAG[] rcvContents)
 		{
-			ITEM_TAG[] inTags = rcvContents;
-			ITEM_TAG[] returnTags = null;
+			ImportCompareForm.ITEM_TAG[] inTags = rcvContents;
+			ImportCompareForm.ITEM_TAG[] returnTags = null;
 
 			ImportCompareForm OpenFD = new ImportCompareForm(MyDocument, inTags, NotCompViewFlag);
 			if ( OpenFD.ShowDialog() == DialogResult.OK )
 			{
-				returnTags = new ITEM_TAG[OpenFD.SelectedTotViewItemCount];
+				returnTags = new ImportCompareForm.ITEM_TAG[OpenFD.SelectedTotViewItemCount];
 				returnTags = OpenFD.retStructure;
 			}
 			else
 			{
-				returnTags = new ITEM_TAG[0];
+				returnTags = new ImportCompareForm.ITEM_TAG[0];
 			}
 		
 			return returnTags;
 		}
 
-		public static ITEM_TAG[] ExportTemplete()
+		public static ImportCompareForm.ITEM_TAG[] ExportTemplete()
 		{
 			return myControl.ExportTemplete_Managed();
 		}
 
-		public ITEM_TAG[] ExportTemplete_Managed()
+		public ImportCompareForm.ITEM_TAG[] ExportTemplete_Managed()
 		{
 			WordSelection = wd.Application.Selection;
 			string mySelection = WordSelection.Range.get_XML(false);
@@ -1015,7 +1050,7 @@ namespace BelveTo
 				sw.Close();
 			}
 
-			ITEM_TAG[] returnTags = new ITEM_TAG[1];
+			ImportCompareForm.ITEM_TAG[] returnTags = new ImportCompareForm.ITEM_TAG[1];
 			returnTags[0].iAppendFlag = 0;
 			returnTags[0].sCaption = " ";
 			returnTags[0].sContents = " ";
@@ -1192,7 +1227,7 @@ namespace BelveTo
 				}
 		}
 
-		private bool Embed_Setup(ITEM_TAG ifContents)
+		private bool Embed_Setup(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			SetupParse setupParse = new SetupParse(ifContents.sContents);
 
@@ -1373,6 +1408,14 @@ namespace BelveTo
 			if (myControl == null)
 				myControl = new WordControl();
 			myControl.SetupStyleImpl(nStyleNum);
+		}
+
+		public void SetupStyleImpl(int nStyleNum)
+		{
+			object style = WdBuiltinStyle.wdStyleNormal;
+			if (nStyleNum >= 1 && nStyleNum <= 9)
+				style = (WdBuiltinStyle)((int)WdBuiltinStyle.wdStyleHeading1 - (nStyleNum - 1));
+			wd.Application.Selection.set_Style(ref style);
 		}
 
 		public static void InsertContents(int nLevel)

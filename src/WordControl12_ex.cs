@@ -14,7 +14,84 @@ namespace BelveTo
 {
 	public partial class WordControl
 	{		
-		private bool Embed_Image(ITEM_TAG ifContents)
+		private bool Embed_Text(ImportCompareForm.ITEM_TAG ifContents)
+		{
+			bool dbResult = true;
+
+			try
+			{
+				String ExtInfo = ifContents.sExtInfo.Replace(" ", "_");
+
+				if ( ifContents.iAppendFlag == 0 )
+				{
+					tempRange.Select();
+					tempRange.InsertParagraphAfter();
+					tempRange.Paragraphs.First.Range.Select();
+					object unit = WdUnits.wdCharacter;
+					wd.Application.Selection.MoveLeft(ref unit, ref varCount, ref varExtend);
+				}
+				else if ( ifContents.iAppendFlag == 2 || ifContents.iAppendFlag == 9 || ifContents.iAppendFlag == 10 )
+				{
+					var strFldName = ifContents.sProductInfo + "_" + ifContents.sType + "_" + ExtInfo;
+					if ( FindContentsUseBookmark(strFldName, ref tempRange) == false )
+					{
+						MessageBox.Show(TC._K("ERROR_NOT_CONTENTS_CHECK_DATA_USER"), "ERROR");
+						dbResult = false;
+						return dbResult;
+					}
+				}
+				else
+				{
+					MessageBox.Show(TC._K("ERROR_NOT_DEFINED_MODE_ADD_TEXT") + ifContents.iAppendFlag + "]", "ERROR");
+					dbResult = false;
+					return dbResult;
+				}
+
+				Microsoft.Office.Interop.Word.Selection sel = wd.Application.Selection;
+				if ( bSetupStatus )
+				{
+					ToFontAttributeInText(tempRange, ifContents.sExt, txtFont.sFontName, txtFont.iSize, ( txtFont.bBold == true ? 1 : 0 ),
+						( txtFont.bItalic == true ? 1 : 0 ), txtFont.iUnderline, txtFont.iColor, txtFont.sAlign);
+
+					if ( !bSetupApplyAll ) { bSetupStatus = false; }
+				}
+				else
+				{
+					ToFontAttributeInText(tempRange, ifContents.sExt, String.Empty, 0, -1, -1, -1, -1, String.Empty);
+				}
+
+				int iStart = sel.Start;
+				SplitTypeText(sel, ifContents.sContents);
+				Range textRange = sel.Range;
+				textRange.Start = iStart;
+
+				String bmk_name = ifContents.sProductInfo + "_" + ifContents.sType + "_" + ExtInfo;
+				insertBookMark(bmk_name, textRange);
+
+				if ( ifContents.sContents.Contains("[DRG_IMAGE") )
+				{
+					ToExtractImageInText(textRange, ifContents.sContents);
+				}
+
+				if ( ifContents.sContents.Contains("[DRG_MATH]") )
+				{
+					MathTypeConvertion(textRange, ifContents.sContents);
+				}
+
+				tempRange.EndOf(ref varUnit, ref varExtend);
+				tempRange.Paragraphs[tempRange.Paragraphs.Count].Range.Select();
+				tempRange = wd.Application.Selection.Range;
+			}
+			catch ( Exception e )
+			{
+				MessageBox.Show("Error:\n" + e.Message, "ERROR");
+				dbResult = false;
+			}
+
+			return dbResult;
+		}
+
+		private bool Embed_Image(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			bool dbResult = true;
 			Object imgRange = null; //	Range	Optional Object. Inserts the picture in place of this specified range.
@@ -241,7 +318,7 @@ namespace BelveTo
 			}
 		}
 
-		private bool Embed_Image_File(ITEM_TAG ifContents)
+		private bool Embed_Image_File(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			bool dbResult = true;
 			Object imgRange = null; //	Range	Optional Object. Inserts the picture in place of this specified range.
@@ -396,7 +473,7 @@ namespace BelveTo
 			return dbResult;
 		}
 		
-		private bool Embed_Chart(ITEM_TAG ifContents)
+		private bool Embed_Chart(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			bool dbResult = true;
 			Object imgRange = null; //	Range	Optional Object. Inserts the picture in place of this specified range.
@@ -551,7 +628,7 @@ namespace BelveTo
 			return dbResult;
 		}
 
-		private bool Embed_Table(ITEM_TAG ifContents)
+		private bool Embed_Table(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			bool dbResult = true;
 
@@ -767,7 +844,7 @@ namespace BelveTo
 			return dbResult;
 		}
 
-		private bool Embed_Table_Templet(ITEM_TAG ifContents)
+		private bool Embed_Table_Templet(ImportCompareForm.ITEM_TAG ifContents)
 		{
 			bool dbResult = true;
 
