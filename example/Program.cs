@@ -58,7 +58,7 @@ namespace Example
 				Console.WriteLine("  " + string.Join("|", t.sProductInfo, t.sCaption, t.sType, t.sFullPath, t.sExtInfo, t.sContents, t.iAppendFlag.ToString(), t.sExt));
 		}
 
-		public static List<string> Shown = new List<string>();
+		public static List<string> Messages = new List<string>();
 
 		// The user's click: a message box is read and closed, a dialog accepted.
 		public static void CloseModals()
@@ -67,8 +67,8 @@ namespace Example
 			{
 				if (!f.Modal) continue;
 				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-				Shown.Add(text != null ? (string)text.GetValue(f) : f.Text);
-				Console.WriteLine("  [" + f.Text + "] " + Shown[Shown.Count - 1]);
+				Messages.Add(text != null ? (string)text.GetValue(f) : f.Text);
+				Console.WriteLine("  [" + f.Text + "] " + Messages[Messages.Count - 1]);
 				if (text == null && f.AcceptButton != null) f.AcceptButton.PerformClick();
 				else f.Close();
 			}

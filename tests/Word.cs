@@ -29,7 +29,7 @@ namespace BelveTo.Tests
 		{
 			foreach (string name in new[] { "bSetupStatus", "bSetupApplyAll" })
 				typeof(WordControl).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			HostForm.Shown.Clear();
+			HostForm.Messages.Clear();
 			Directory.CreateDirectory(Model);
 			Host = host ?? new Form { Size = new System.Drawing.Size(640, 480) };
 			Host.Show();
@@ -43,6 +43,11 @@ namespace BelveTo.Tests
 			closer.Start();
 			WordControl.CreateWord(Host.Handle.ToInt64(), Dir, "Report", Model, "US");
 			Wnd = WordControl.LoadDocument(Host.Handle.ToInt64(), "", visible);
+		}
+
+		public static Control Window(Form host)
+		{
+			return System.Linq.Enumerable.Single(System.Linq.Enumerable.OfType<Form>(host.Controls));
 		}
 
 		public Document Doc { get { return WordControl.MyDocument; } }

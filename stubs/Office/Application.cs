@@ -243,7 +243,8 @@ namespace Microsoft.Office.Interop.Word
 			CreateControl();
 			IntPtr h = Handle;
 			BelveToStubs.Win32.Windows.Add(this);
-			process = Process.Start(new ProcessStartInfo("sleep", "infinity") { UseShellExecute = false });
+			// cat waits on its input, so it also ends with this process
+			process = Process.Start(new ProcessStartInfo("cat") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
 		}
 
 		internal void Show(Document d)

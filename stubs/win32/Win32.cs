@@ -30,6 +30,23 @@ namespace BelveToStubs
 		// Windows that exist before they are shown, as Word's does.
 		public static List<Form> Windows = new List<Form>();
 
+		// A window keeps the handle that FindWindow gave out, though Windows Forms makes a new one when it is reparented.
+		private static Dictionary<IntPtr, Control> handles = new Dictionary<IntPtr, Control>();
+
+		private static IntPtr HandleOf(Control c)
+		{
+			foreach (KeyValuePair<IntPtr, Control> h in handles)
+				if (h.Value == c) return h.Key;
+			handles[c.Handle] = c;
+			return c.Handle;
+		}
+
+		private static Control Of(IntPtr h)
+		{
+			Control c;
+			return handles.TryGetValue(h, out c) && !c.IsDisposed ? c : Control.FromHandle(h);
+		}
+
 		public static void Start()
 		{
 			if (keep != null) return;
@@ -43,15 +60,15 @@ namespace BelveToStubs
 			List<Form> forms = new List<Form>(Windows);
 			foreach (Form f in System.Windows.Forms.Application.OpenForms) forms.Add(f);
 			foreach (Form f in forms)
-				if (f.GetType().Name == cls && (title == null || f.Text == title)) return f.Handle;
+				if (f.GetType().Name == cls && (title == null || f.Text == title)) return HandleOf(f);
 			return IntPtr.Zero;
 		}
 
 		private static IntPtr SetParent(IntPtr child, IntPtr parent)
 		{
-			Control c = Control.FromHandle(child), p = Control.FromHandle(parent);
+			Control c = Of(child), p = Of(parent);
 			if (c == null || p == null) return IntPtr.Zero;
-			IntPtr old = c.Parent == null ? IntPtr.Zero : c.Parent.Handle;
+			IntPtr old = c.Parent == null ? IntPtr.Zero : HandleOf(c.Parent);
 			Form f = c as Form;
 			if (f != null)
 			{
@@ -64,7 +81,7 @@ namespace BelveToStubs
 
 		private static int MoveWindow(IntPtr wnd, int x, int y, int w, int h, int repaint)
 		{
-			Control c = Control.FromHandle(wnd);
+			Control c = Of(wnd);
 			if (c == null) return 0;
 			c.Bounds = new System.Drawing.Rectangle(x, y, w, h);
 			if (repaint != 0) c.Refresh();
@@ -73,7 +90,7 @@ namespace BelveToStubs
 
 		private static int GetWindowRect(IntPtr wnd, IntPtr rect)
 		{
-			Control c = Control.FromHandle(wnd);
+			Control c = Of(wnd);
 			if (c == null) return 0;
 			System.Drawing.Rectangle r = c.Parent == null ? c.Bounds : c.Parent.RectangleToScreen(c.Bounds);
 			Marshal.WriteInt32(rect, 0, r.Left);
@@ -85,7 +102,7 @@ namespace BelveToStubs
 
 		private static int DrawMenuBar(IntPtr wnd)
 		{
-			Control c = Control.FromHandle(wnd);
+			Control c = Of(wnd);
 			if (c != null) c.Invalidate();
 			return c == null ? 0 : 1;
 		}
@@ -93,7 +110,7 @@ namespace BelveToStubs
 		// Queued: the message reaches the control's WndProc later, on the control's own thread.
 		private static IntPtr PostMessage(IntPtr wnd, int msg, int wParam, int lParam)
 		{
-			Control c = Control.FromHandle(wnd);
+			Control c = Of(wnd);
 			if (c == null) return IntPtr.Zero;
 			MethodInfo proc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 			c.BeginInvoke(new MethodInvoker(() =>
@@ -106,9 +123,9 @@ namespace BelveToStubs
 
 		private static uint GetWindowThreadProcessId(IntPtr wnd, IntPtr pid)
 		{
-			OpusApp word = Control.FromHandle(wnd) as OpusApp;
+			OpusApp word = Of(wnd) as OpusApp;
 			Marshal.WriteInt32(pid, word != null ? word.process.Id : Process.GetCurrentProcess().Id);
-			return (uint)AppDomain.GetCurrentThreadId();
+			return (uint)System.Threading.Thread.CurrentThread.ManagedThreadId;
 		}
 	}
 }
