@@ -278,6 +278,7 @@ namespace BelveTo
 					//new - [DRG_IMAGE:Width=4|여백1[/DRG_IMAGE]
 					//new - [DRG_IMAGE:Width=4|Height=4|여백1[/DRG_IMAGE]
 					String[] eachFullInfo = eachTexts[0].Split(new String[] { "|", "]" }, StringSplitOptions.RemoveEmptyEntries);
+					eachFullInfo[0] = eachFullInfo[0].TrimStart(':');
 
 					String widthText = (eachTexts[0].ToUpper().Contains("WIDTH=")) ?
 						(eachFullInfo[0].ToUpper().Contains("WIDTH=") ? eachFullInfo[0].ToUpper().Substring("WIDTH=".Length) :

@@ -59,6 +59,13 @@ namespace BelveTo.Tests
 			return Doc.Bookmarks.get_Item(ref n).Range;
 		}
 
+		public Range Find(string text)
+		{
+			Range r = Doc.Content;
+			object what = text, m = Type.Missing;
+			return r.Find.Execute(ref what, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m) ? r : null;
+		}
+
 		public static ImportCompareForm.ITEM_TAG Item(string type, string ext, string path = " ", string contents = " ", int flag = 0, string caption = "", string sExt = " ")
 		{
 			ImportCompareForm.ITEM_TAG t = new ImportCompareForm.ITEM_TAG();

@@ -198,10 +198,10 @@ namespace Microsoft.Office.Interop.Word
 
 		public string Name { get; set; }
 
-		// The user accepting the dialog: the active document is saved under Name.
+		// The user accepting the dialog: the active document is saved under Name, as a .docx when Name has no extension.
 		public int Show(ref object TimeOut)
 		{
-			object file = Name, missing = Type.Missing;
+			object file = System.IO.Path.HasExtension(Name) ? Name : Name + ".docx", missing = Type.Missing;
 			app.ActiveDocument.SaveAs(ref file, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
 				ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
 			return -1;
