@@ -242,6 +242,7 @@ namespace Microsoft.Office.Interop.Word
 		{
 			int up = UpperHeadingLevel is int ? (int)UpperHeadingLevel : 1, low = LowerHeadingLevel is int ? (int)LowerHeadingLevel : 9;
 			List<Ch> chars = Range.FieldChars(WdFieldType.wdFieldTOC, "TOC \\o \"" + up + "-" + low + "\" ", "", Range.story.FmtAt(Range.start));
+			chars.AddRange(Range.story.Make("\r", Range.story.FmtAt(Range.start), Range.start));
 			Range.Replace(chars);
 			TableOfContents toc = new TableOfContents(Range.story, (FieldInfo)chars[0].Obj, up, low);
 			list.Add(toc);
