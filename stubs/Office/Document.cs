@@ -218,7 +218,7 @@ namespace Microsoft.Office.Interop.Word
 				int end = story.ParaEndAt(x);
 				string style = story.Chars[end].P.Style;
 				for (int level = upper; level <= lower; level++)
-					if ((x < a || x > e) && style == "Heading " + level)
+					if ((x < a || x > e) && style == "Heading " + level && story.Visible(x, end, null).Trim() != "")
 						sb.Append(story.Visible(x, end, null) + "\t" + story.Page(x) + "\r");
 				x = end + 1;
 			}
