@@ -152,13 +152,7 @@ namespace Microsoft.Office.Interop.Word
 			bool above = (WdCaptionPosition)Position == WdCaptionPosition.wdCaptionPositionAbove;
 			Cell cell = story.Chars[story.Clamp(start)].Cell;
 			int p;
-			if (cell != null)
-			{
-				int a = story.Clamp(start), b = a;
-				while (a > 0 && story.Chars[a - 1].Cell != null && story.Chars[a - 1].Cell.Table == cell.Table) a--;
-				while (b < story.Count && story.Chars[b].Cell != null && story.Chars[b].Cell.Table == cell.Table) b++;
-				p = above ? a : b;
-			}
+			if (cell != null) p = story.TableAt(story.Clamp(start))[above ? 0 : 1];
 			else p = above ? story.ParaStartAt(start) : story.ParaEndAt(Math.Max(start, end - 1));
 			int n = 1;
 			for (int i = 0; i < p; i++)
@@ -445,10 +439,8 @@ namespace Microsoft.Office.Interop.Word
 				Cell c = s.Chars[i].Cell;
 				if (c == null || seen.Contains(c.Table)) continue;
 				seen.Add(c.Table);
-				int a = i, b = i;
-				while (a > 0 && s.Chars[a - 1].Cell != null && s.Chars[a - 1].Cell.Table == c.Table) a--;
-				while (b < s.Count && s.Chars[b].Cell != null && s.Chars[b].Cell.Table == c.Table) b++;
-				list.Add(new Table(new Range(s, a, b)));
+				int[] bounds = s.TableAt(i);
+				list.Add(new Table(new Range(s, bounds[0], bounds[1])));
 			}
 		}
 

@@ -228,6 +228,16 @@ namespace Microsoft.Office.Interop.Word
 			return sb.ToString();
 		}
 
+		// The bounds of the table that the character at i lies in.
+		public int[] TableAt(int i)
+		{
+			TableInfo t = Chars[i].Cell.Table;
+			int a = i, b = i;
+			while (a > 0 && Chars[a - 1].Cell != null && Chars[a - 1].Cell.Table == t) a--;
+			while (b < Count && Chars[b].Cell != null && Chars[b].Cell.Table == t) b++;
+			return new[] { a, b };
+		}
+
 		public int FieldEnd(int begin)
 		{
 			int depth = 0;
