@@ -62,15 +62,15 @@ namespace BelveTo.Tests
 				w.Embed(Word.Item("SET", "Setup", " ", "[DRG_FOOTER_PROPERTY FAMILY=Foot SIZE=8 ALIGN=RIGHT][/DRG_FOOTER_PROPERTY]"));
 				WordControl.Header("Monthly report");
 				WordControl.Footer("Company");
-				Range header = w.Doc.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
-				Range footer = w.Doc.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
+				Range header = WordControl.wd.Selection.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
+				Range footer = WordControl.wd.Selection.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
 				Assert.Equal("Monthly report\r", header.Text);
 				Assert.Equal("FOOT", header.Font.Name);
 				Assert.Equal(8f, footer.Font.Size);
 				Assert.Equal(WdParagraphAlignment.wdAlignParagraphRight, footer.ParagraphFormat.Alignment);
 
 				WordControl.InsertPageNumber(1, 1, true);
-				footer = w.Doc.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
+				footer = WordControl.wd.Selection.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range;
 				Assert.Equal("Company\r1\r", footer.Text);
 				Assert.Equal(WdFieldType.wdFieldPage, footer.Fields[1].Type);
 				Assert.Equal(WdParagraphAlignment.wdAlignParagraphCenter, footer.Paragraphs[2].Range.ParagraphFormat.Alignment);
@@ -78,8 +78,8 @@ namespace BelveTo.Tests
 				w.Embed(Word.Item("SET", "Setup", " ", "[DRG_FOOTER_PROPERTY REPEAT=FALSE][/DRG_FOOTER_PROPERTY]"));
 				WordControl.Header("Ignored");
 				WordControl.Footer("Ignored");
-				Assert.Equal("Monthly report\r", w.Doc.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
-				Assert.DoesNotContain("Ignored", w.Doc.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
+				Assert.Equal("Monthly report\r", WordControl.wd.Selection.Sections[1].Headers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
+				Assert.DoesNotContain("Ignored", WordControl.wd.Selection.Sections[1].Footers[WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
 			}
 		}
 

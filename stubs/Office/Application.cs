@@ -109,13 +109,12 @@ namespace Microsoft.Office.Interop.Word
 		}
 	}
 
-	public class Documents : IEnumerable
+	public class Documents
 	{
 		private ApplicationClass app;
 		internal Documents(ApplicationClass a) { app = a; }
 
 		public int Count { get { return app.docs.Count; } }
-		public IEnumerator GetEnumerator() { return app.docs.ToArray().GetEnumerator(); }
 
 		public Document Add(ref object Template, ref object NewTemplate, ref object DocumentType, ref object Visible)
 		{

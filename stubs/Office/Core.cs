@@ -36,9 +36,6 @@ namespace Microsoft.Office.Core
 		private CommandBar bar;
 		internal CommandBarControls(CommandBar b) { bar = b; }
 
-		public int Count { get { return list.Count; } }
-		public CommandBarControl this[int Index] { get { return list[Index - 1]; } }
-
 		public CommandBarControl Add(object Type, object Id, object Parameter, object Before, object Temporary)
 		{
 			CommandBarControl c = new CommandBarButton { bar = bar, Visible = true, Tag = "", Caption = "" };

@@ -45,7 +45,6 @@ namespace Microsoft.Office.Interop.Word
 		public Comments Comments { get; private set; }
 		public TablesOfContents TablesOfContents { get; private set; }
 		public InlineShapes InlineShapes { get { return new InlineShapes(Main, 0, Main.Count); } }
-		public Sections Sections { get { return new Sections(this); } }
 
 		public void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles,
 			ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat,
@@ -112,19 +111,18 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 		public bool Exists(string Name) { return list.Exists(b => b.Name == Name); }
-		public Bookmark get_Item(ref object Index) { object i = Index; return i is int ? list[(int)i - 1] : list.Find(b => b.Name == (string)i); }
+		public Bookmark get_Item(ref object Index) { object name = Index; return list.Find(b => b.Name == (string)name); }
 		public int Count { get { return list.Count; } }
 		public IEnumerator GetEnumerator() { return list.ToArray().GetEnumerator(); }
 	}
 
 	public class Comment
 	{
-		internal Comment(Range scope, string text) { Scope = scope; Text = text; }
-		public Range Scope { get; private set; }
-		public string Text { get; private set; }
+		internal Range scope;
+		internal string text;
 	}
 
-	public class Comments : IEnumerable
+	public class Comments
 	{
 		private Document doc;
 		private List<Comment> list = new List<Comment>();
@@ -132,13 +130,10 @@ namespace Microsoft.Office.Interop.Word
 
 		public Comment Add(Range Range, ref object Text)
 		{
-			list.Add(new Comment(new Range(Range.story, Range.start, Range.end), (Text ?? "").ToString()));
+			list.Add(new Comment { scope = new Range(Range.story, Range.start, Range.end), text = (Text ?? "").ToString() });
 			doc.Touch();
 			return list[list.Count - 1];
 		}
-
-		public int Count { get { return list.Count; } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 	}
 
 	public class Section

@@ -33,7 +33,6 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 		public int Start { get { return start; } set { Set(value, Math.Max(value, end)); } }
-		public int End { get { return end; } set { Set(Math.Min(start, value), value); } }
 		public Application Application { get { return story.Doc.App; } }
 		public Font Font { get { return new Font(this); } }
 		public ParagraphFormat ParagraphFormat { get { return new ParagraphFormat(this); } }
@@ -230,7 +229,7 @@ namespace Microsoft.Office.Interop.Word
 		internal Selection(Story s) : base(s, 0, 0) { }
 
 		public Range Range { get { return new Range(story, start, end); } }
-		public Sections Sections { get { return story.Doc.Sections; } }
+		public Sections Sections { get { return new Sections(story.Doc); } }
 
 		internal Fmt Typing()
 		{
@@ -403,7 +402,7 @@ namespace Microsoft.Office.Interop.Word
 		public Range Range { get; private set; }
 	}
 
-	public class Paragraphs : IEnumerable
+	public class Paragraphs
 	{
 		private List<Paragraph> list = new List<Paragraph>();
 
@@ -417,7 +416,6 @@ namespace Microsoft.Office.Interop.Word
 		public Paragraph this[int Index] { get { return list[Index - 1]; } }
 		public Paragraph First { get { return list[0]; } }
 		public Paragraph Last { get { return list[list.Count - 1]; } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 	}
 
 	public class Table
@@ -426,7 +424,7 @@ namespace Microsoft.Office.Interop.Word
 		public Range Range { get; private set; }
 	}
 
-	public class Tables : IEnumerable
+	public class Tables
 	{
 		private List<Table> list = new List<Table>();
 
@@ -446,7 +444,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public int Count { get { return list.Count; } }
 		public Table this[int Index] { get { return list[Index - 1]; } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 	}
 
 	public class InlineShape
@@ -479,7 +476,7 @@ namespace Microsoft.Office.Interop.Word
 		}
 	}
 
-	public class InlineShapes : IEnumerable
+	public class InlineShapes
 	{
 		private Story story;
 		private List<InlineShape> list = new List<InlineShape>();
@@ -493,7 +490,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public int Count { get { return list.Count; } }
 		public InlineShape this[int Index] { get { return list[Index - 1]; } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 
 		public InlineShape AddPicture(string FileName, ref object LinkToFile, ref object SaveWithDocument, ref object Range)
 		{
@@ -521,7 +517,7 @@ namespace Microsoft.Office.Interop.Word
 		public bool ShowCodes { get { return info.ShowCodes; } set { info.ShowCodes = value; story.Changed(); } }
 	}
 
-	public class Fields : IEnumerable
+	public class Fields
 	{
 		private Range r;
 		private List<Field> list = new List<Field>();
@@ -535,7 +531,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public int Count { get { return list.Count; } }
 		public Field this[int Index] { get { return list[Index - 1]; } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 
 		public Field Add(Range Range, ref object Type, ref object Text, ref object PreserveFormatting)
 		{
