@@ -105,7 +105,7 @@ namespace Microsoft.Office.Interop.Word
 
 		internal void Refresh()
 		{
-			if (window != null) window.Show(active);
+			if (window != null) window.ShowText();
 		}
 	}
 
@@ -246,10 +246,21 @@ namespace Microsoft.Office.Interop.Word
 			process = Process.Start(new ProcessStartInfo("cat") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
 		}
 
-		internal void Show(Document d)
+		private bool pending;
+
+		// The title and text follow the active document once the window's messages run.
+		internal void ShowText()
 		{
 			Text = app.ActiveWindow.Caption + " - Word";
-			text.Text = d == null ? "" : d.Main.Visible(0, d.Main.Count, null).Replace("\r", "\r\n");
+			if (pending || IsDisposed) return;
+			pending = true;
+			BeginInvoke(new MethodInvoker(() =>
+			{
+				pending = false;
+				if (IsDisposed) return;
+				Document d = app.active;
+				text.Text = d == null ? "" : d.Main.Visible(0, d.Main.Count, null).Replace("\r", "\r\n");
+			}));
 		}
 
 		internal void End()

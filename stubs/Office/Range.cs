@@ -278,14 +278,6 @@ namespace Microsoft.Office.Interop.Word
 			this.Type(Clip());
 		}
 
-		public new int Delete(ref object Unit, ref object Count)
-		{
-			if (start != end) { story.Remove(start, end - start); return 1; }
-			int n = Count is int ? (int)Count : 1;
-			story.Remove(start, n);
-			return n;
-		}
-
 		private int Move(int target, object Extend, bool right)
 		{
 			target = Math.Max(0, Math.Min(target, story.Count - 1));

@@ -218,7 +218,7 @@ namespace Microsoft.Office.Interop.Word
 			return f;
 		}
 
-		private static ParaFmt Para(ParaFmt p, XElement e)
+		private static ParaFmt ParaOf(ParaFmt p, XElement e)
 		{
 			p = p.Copy();
 			string cls = (string)e.Attribute("class");
@@ -280,7 +280,7 @@ namespace Microsoft.Office.Interop.Word
 				return;
 			}
 			bool para = name == "p";
-			if (para) p = Para(p, e);
+			if (para) p = ParaOf(p, e);
 			foreach (XNode c in e.Nodes()) Walk(c, f, p, cell, list);
 			if (para && (string)e.Attribute("data-open") != "1")
 				list.Add(new Ch { C = (string)e.Attribute("data-end") == "f" ? '\f' : '\r', F = f.Copy(), P = p.Copy(), Cell = cell });
@@ -304,7 +304,7 @@ namespace Microsoft.Office.Interop.Word
 			foreach (XElement tr in table.Descendants().Where(e => e.Name.LocalName == "tr"))
 			{
 				Fmt rf = Apply(f, (string)tr.Attribute("style"));
-				ParaFmt rp = Para(p, tr);
+				ParaFmt rp = ParaOf(p, tr);
 				int col = 0;
 				foreach (XElement td in tr.Elements().Where(e => e.Name.LocalName == "td" || e.Name.LocalName == "th"))
 				{
@@ -313,7 +313,7 @@ namespace Microsoft.Office.Interop.Word
 						Align = (string)td.Attribute("align") ?? "", Style = (string)td.Attribute("style") ?? "", BgColor = (string)td.Attribute("bgcolor") ?? (string)tr.Attribute("bgcolor") ?? "" };
 					for (int r = 0; r < cell.RowSpan; r++)
 						for (int c = 0; c < cell.ColSpan; c++) taken.Add((row + r) * 10000L + col + c);
-					ParaFmt cp = Para(rp, td);
+					ParaFmt cp = ParaOf(rp, td);
 					int before = list.Count;
 					foreach (XNode n in td.Nodes()) Walk(n, Apply(rf, cell.Style), cp, cell, list);
 					if (list.Count > before && list[list.Count - 1].C == '\r') list[list.Count - 1].C = '\a';
