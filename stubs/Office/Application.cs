@@ -235,8 +235,6 @@ namespace Microsoft.Office.Interop.Word
 			app = a;
 			text.Multiline = true;
 			text.ReadOnly = true;
-			text.ScrollBars = ScrollBars.Both;
-			text.Dock = DockStyle.Fill;
 			Controls.Add(text);
 			Size = new System.Drawing.Size(800, 600);
 			CreateControl();
@@ -247,6 +245,12 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 		private bool pending;
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			text.Bounds = ClientRectangle;
+		}
 
 		// The title and text follow the active document once the window's messages run.
 		internal void ShowText()
@@ -259,7 +263,7 @@ namespace Microsoft.Office.Interop.Word
 				pending = false;
 				if (IsDisposed) return;
 				Document d = app.active;
-				text.Text = d == null ? "" : d.Main.Visible(0, d.Main.Count, null).Replace("\r", "\r\n");
+				text.Text = d == null ? "" : d.Main.Visible(0, d.Main.Count, null).Replace('\a', '\t').Replace("\r", "\r\n");
 			}));
 		}
 
