@@ -90,6 +90,21 @@ namespace BelveTo.Tests
 		}
 
 		[Fact]
+		public void CloseControlSavesAnOpenedDocumentAsItsTempCopy()
+		{
+			Word w = new Word(1);
+			w.Embed(Word.Item("TXT", "Body", " ", "first"));
+			string file = Path.Combine(w.Model, "report.docx");
+			WordControl.DocumentSave(file);
+			WordControl.LoadDocument(w.Host.Handle.ToInt64(), file, 1);
+			w.Embed(Word.Item("TXT", "More", " ", "second"));
+			Assert.True(WordControl.CloseControl(0));
+			Assert.DoesNotContain("second", File.ReadAllText(file));
+			Assert.Contains("second", File.ReadAllText(Path.Combine(w.Model, "report_temp.docx")));
+			w.Dispose();
+		}
+
+		[Fact]
 		public void TheTableMenuButtonPostsWuTempleteToTheHost()
 		{
 			Recorder host = new Recorder { Size = new System.Drawing.Size(640, 480) };
