@@ -100,9 +100,12 @@ namespace Microsoft.Office.Interop.Word
 
 		internal static List<Ch> Clip()
 		{
-			Story s = new Story(null);
-			s.Chars.InsertRange(0, clipboard);
-			return s.Copy(0, clipboard.Count);
+			return Story.Copy(clipboard, 0, clipboard.Count);
+		}
+
+		internal static bool Extends(object Extend)
+		{
+			return Extend is WdMovementType && (WdMovementType)Extend == WdMovementType.wdExtend;
 		}
 
 		public int EndOf(ref object Unit, ref object Extend)
@@ -110,7 +113,7 @@ namespace Microsoft.Office.Interop.Word
 			int target = end;
 			if (Unit is WdUnits && (WdUnits)Unit == WdUnits.wdStory) target = story.Count;
 			else if (!(end > 0 && Ch.IsParaEnd(story.Chars[Math.Min(end, story.Count) - 1].C))) target = story.ParaEndAt(end) + 1;
-			if (Extend is WdMovementType && (WdMovementType)Extend == WdMovementType.wdExtend) Set(start, target);
+			if (Extends(Extend)) Set(start, target);
 			else Set(target, target);
 			return target;
 		}
@@ -213,9 +216,7 @@ namespace Microsoft.Office.Interop.Word
 				XML = sw.ToString();
 			}
 			List<KeyValuePair<string, int[]>> marks;
-			List<Ch> list = Xhtml.Import(XML, out marks);
-			int a = start;
-			Replace(list);
+			Replace(Xhtml.Import(XML, out marks));
 			foreach (KeyValuePair<string, int[]> m in marks)
 				story.Doc.Bookmarks.Put(m.Key, new Range(story, start + m.Value[0], start + m.Value[1]));
 		}
@@ -281,7 +282,7 @@ namespace Microsoft.Office.Interop.Word
 		private int Move(int target, object Extend, bool right)
 		{
 			target = Math.Max(0, Math.Min(target, story.Count - 1));
-			if (Extend is WdMovementType && (WdMovementType)Extend == WdMovementType.wdExtend)
+			if (Extends(Extend))
 			{
 				if (right) Set(start, Math.Max(start, target)); else Set(target, end);
 			}
@@ -295,9 +296,8 @@ namespace Microsoft.Office.Interop.Word
 			return Move(target, Extend, true);
 		}
 
-		private int Steps(object Unit, object Count, int from, int dir)
+		private int Steps(object Unit, int n, int from, int dir)
 		{
-			int n = Count is int ? (int)Count : 1;
 			WdUnits u = Unit is WdUnits ? (WdUnits)Unit : WdUnits.wdCharacter;
 			int x = from;
 			for (int i = 0; i < n; i++)
@@ -309,26 +309,22 @@ namespace Microsoft.Office.Interop.Word
 			return x;
 		}
 
+		// A move by Count units; moving from a selection spends the first unit on collapsing it.
+		private int Shift(object Unit, object Count, object Extend, int dir)
+		{
+			int n = Count is int ? (int)Count : 1;
+			if (!Extends(Extend) && start != end) n--;
+			return Move(Steps(Unit, n, dir > 0 ? end : start, dir), Extend, dir > 0);
+		}
+
 		public int MoveRight(ref object Unit, ref object Count, ref object Extend)
 		{
-			bool move = !(Extend is WdMovementType && (WdMovementType)Extend == WdMovementType.wdExtend);
-			if (move && start != end)
-			{
-				int n = (Count is int ? (int)Count : 1) - 1;
-				return Move(Steps(Unit, n, end, 1), Extend, true);
-			}
-			return Move(Steps(Unit, Count, end, 1), Extend, true);
+			return Shift(Unit, Count, Extend, 1);
 		}
 
 		public int MoveLeft(ref object Unit, ref object Count, ref object Extend)
 		{
-			bool move = !(Extend is WdMovementType && (WdMovementType)Extend == WdMovementType.wdExtend);
-			if (move && start != end)
-			{
-				int n = (Count is int ? (int)Count : 1) - 1;
-				return Move(Steps(Unit, n, start, -1), Extend, false);
-			}
-			return Move(Steps(Unit, Count, start, -1), Extend, false);
+			return Shift(Unit, Count, Extend, -1);
 		}
 	}
 

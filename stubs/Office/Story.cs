@@ -165,13 +165,18 @@ namespace Microsoft.Office.Interop.Word
 			if (Doc != null) Doc.Touch();
 		}
 
-		// A copy of [a, b): tables in it become new tables, pictures and fields new objects.
 		public List<Ch> Copy(int a, int b)
+		{
+			return Copy(Chars, a, b);
+		}
+
+		// A copy of [a, b): tables in it become new tables, pictures and fields new objects.
+		public static List<Ch> Copy(List<Ch> Chars, int a, int b)
 		{
 			Dictionary<TableInfo, TableInfo> tables = new Dictionary<TableInfo, TableInfo>();
 			Dictionary<Cell, Cell> cells = new Dictionary<Cell, Cell>();
 			List<Ch> list = new List<Ch>();
-			for (int i = a; i < b && i < Count; i++)
+			for (int i = a; i < b && i < Chars.Count; i++)
 			{
 				Ch s = Chars[i];
 				Ch c = new Ch { C = s.C, F = s.F.Copy(), P = s.P == null ? null : s.P.Copy() };
