@@ -1002,6 +1002,7 @@ namespace BelveTo
 					result = i + 1;
 				}
 			}
+			deActivateEvents = false;
 
 			return result;
 		}

@@ -51,6 +51,13 @@ namespace BelveTo.Tests
 				WordControl.UpdateContents();
 				Assert.Contains("Overview\t1", w.Doc.TablesOfContents[1].Range.Text);
 				Assert.Contains("Details\t2", w.Doc.TablesOfContents[1].Range.Text);
+
+				WordControl.wd.Selection.EndKey(ref start, ref move);
+				w.Embed(Word.Item("TXT", "Logo", " ", "Logo[DRG_IMAGE:Width=30|Height=30|" + Word.Data("picture.png") + "[/DRG_IMAGE]"));
+				w.Mark("Report_TXT_Logo").Select();
+				WordControl.SetupStyle(3);
+				WordControl.UpdateContents();
+				Assert.Contains("Logo\t2", w.Doc.TablesOfContents[1].Range.Text);
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using BelveTo;
+using Example;
 using Microsoft.Office.Interop.Word;
 using Xunit;
 
@@ -32,6 +33,20 @@ namespace BelveTo.Tests
 				Assert.NotSame(opened, w.Doc);
 				Assert.Equal((string)file, w.Doc.FullName);
 				Assert.Equal("on disk", w.Mark("Report_TXT_Body").Text);
+			}
+		}
+
+		[Fact]
+		public void EventsAreActiveAgainAfterAFailedTemplateItem()
+		{
+			using (Word w = new Word())
+			{
+				Assert.Equal(1, w.Embed(Word.Item("TPL", "Missing", " ", " ", 2)));
+				Assert.Contains("The contents were not found in the document. Check the data.", HostForm.Messages);
+				Document first = w.Doc;
+				WordControl.wd.Documents.Add(ref missing, ref missing, ref missing, ref missing);
+				Assert.NotSame(first, w.Doc);
+				Assert.Same(w.Doc, WordControl.wd.ActiveDocument);
 			}
 		}
 

@@ -200,7 +200,7 @@ namespace Microsoft.Office.Interop.Word
 			}
 		}
 
-		// Lists the paragraphs styled Heading upper..lower outside the table, each with its page.
+		// Lists the text, without pictures, of the paragraphs styled Heading upper..lower outside the table, each with its page.
 		public void Update()
 		{
 			int a = story.Chars.FindIndex(c => c.Obj == field), e = story.FieldEnd(a);
@@ -211,10 +211,10 @@ namespace Microsoft.Office.Interop.Word
 			while (x < story.Count)
 			{
 				int end = story.ParaEndAt(x);
-				string style = story.Chars[end].P.Style;
+				string style = story.Chars[end].P.Style, title = story.Visible(x, end, null).Replace("\u0001", "");
 				for (int level = upper; level <= lower; level++)
-					if ((x < a || x > e) && style == "Heading " + level && story.Visible(x, end, null).Trim() != "")
-						sb.Append(story.Visible(x, end, null) + "\t" + story.Page(x) + "\r");
+					if ((x < a || x > e) && style == "Heading " + level && title.Trim() != "")
+						sb.Append(title + "\t" + story.Page(x) + "\r");
 				x = end + 1;
 			}
 			Range result = new Range(story, sep + 1, e);
