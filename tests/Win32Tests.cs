@@ -4,6 +4,8 @@ using System.IO;
 using System.Windows.Forms;
 using BelveTo;
 using Example;
+using ApplicationClass = Microsoft.Office.Interop.Word.ApplicationClass;
+using Document = Microsoft.Office.Interop.Word.Document;
 using Xunit;
 
 namespace BelveTo.Tests
@@ -102,6 +104,28 @@ namespace BelveTo.Tests
 			Assert.DoesNotContain("second", File.ReadAllText(file));
 			Assert.Contains("second", File.ReadAllText(Path.Combine(w.Model, "report_temp.docx")));
 			w.Dispose();
+		}
+
+		[Fact]
+		public void LoadAtVSTOFindsTheDocumentThatTheUserOpenedInWord()
+		{
+			object file = Path.Combine(Path.GetTempPath(), "vsto-" + Guid.NewGuid().ToString("N") + ".docx"), missing = Type.Missing;
+			ApplicationClass user = new ApplicationClass();
+			Document saved = user.Documents.Add(ref missing, ref missing, ref missing, ref missing);
+			saved.SaveAs(ref file, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+				ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+			saved.Close(ref missing, ref missing, ref missing);
+			Document opened = user.Documents.Open(ref file, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing,
+				ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+
+			WordControl.LoadAtVSTO(Path.GetFileName((string)file));
+			Assert.Same(opened, WordControl.MyDocument);
+			Assert.Same(user, WordControl.wd);
+			Assert.True(user.Visible);
+			WordControl.LoadAtVSTO("none-" + Path.GetFileName((string)file));
+			Assert.Null(WordControl.MyDocument);
+			user.Quit(ref missing, ref missing, ref missing);
+			File.Delete((string)file);
 		}
 
 		[Fact]

@@ -74,6 +74,7 @@ namespace Microsoft.Office.Interop.Word
 
 		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
 		{
+			docs.ForEach(d => d.Revoke());
 			docs.Clear();
 			active = null;
 			if (quit != null) quit();
@@ -94,6 +95,7 @@ namespace Microsoft.Office.Interop.Word
 			bool cancel = false;
 			if (DocumentBeforeClose != null) DocumentBeforeClose(d, ref cancel);
 			if (cancel) return;
+			d.Revoke();
 			docs.Remove(d);
 			if (active == d) active = docs.Count > 0 ? docs[docs.Count - 1] : null;
 			Refresh();

@@ -14,6 +14,7 @@ namespace Microsoft.Office.Interop.Word
 		internal Story Main, HeaderStory, FooterStory;
 		internal Selection Sel;
 		private string name, path = "";
+		private int rotEntry;
 
 		internal Document(ApplicationClass app, string docName)
 		{
@@ -53,8 +54,7 @@ namespace Microsoft.Office.Interop.Word
 		{
 			string file = System.IO.Path.GetFullPath(FileName.ToString().Replace('\\', System.IO.Path.DirectorySeparatorChar));
 			File.WriteAllText(file, Xhtml.Save(this), new UTF8Encoding(false));
-			path = System.IO.Path.GetDirectoryName(file);
-			name = System.IO.Path.GetFileName(file);
+			Named(file);
 			Saved = true;
 			App.Refresh();
 		}
@@ -78,10 +78,20 @@ namespace Microsoft.Office.Interop.Word
 		internal void Load(string file)
 		{
 			Xhtml.Load(this, File.ReadAllText(file));
-			path = System.IO.Path.GetDirectoryName(file);
-			name = System.IO.Path.GetFileName(file);
+			Named(file);
 			Saved = true;
 		}
+
+		// Word enters a document that has a file in the running-object table under its full name.
+		private void Named(string file)
+		{
+			path = System.IO.Path.GetDirectoryName(file);
+			name = System.IO.Path.GetFileName(file);
+			Revoke();
+			rotEntry = BelveToStubs.RunningObjectTable.Table.Register(0, this, new BelveToStubs.FileMoniker(FullName));
+		}
+
+		internal void Revoke() { BelveToStubs.RunningObjectTable.Table.Revoke(rotEntry); }
 	}
 
 	public class Bookmark
