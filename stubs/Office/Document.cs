@@ -221,10 +221,13 @@ namespace Microsoft.Office.Interop.Word
 			while (x < story.Count)
 			{
 				int end = story.ParaEndAt(x);
-				string style = story.Chars[end].P.Style, title = story.Visible(x, end, null).Replace("\u0001", "");
+				string style = story.Chars[end].P.Style;
 				for (int level = upper; level <= lower; level++)
-					if ((x < a || x > e) && style == "Heading " + level && title.Trim() != "")
-						sb.Append(title + "\t" + story.Page(x) + "\r");
+					if ((x < a || x > e) && style == "Heading " + level)
+					{
+						string title = story.Visible(x, end, null).Replace("\u0001", "");
+						if (title.Trim() != "") sb.Append(title + "\t" + story.Page(x) + "\r");
+					}
 				x = end + 1;
 			}
 			Range result = new Range(story, sep + 1, e);
