@@ -111,7 +111,7 @@ namespace BelveTo
             InitializeComponent();
             RefDocument = interfaceDocument;
             contStruct = rcvContents;
-            iNotEqualViewFlag = IntPtr.Zero;
+            iNotEqualViewFlag = ViewFlag;
             TranslateResourceName();
         }
 

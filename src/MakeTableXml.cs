@@ -214,8 +214,8 @@ namespace BelveTo
                                             lRecordHeadRowMaxCnt = i + lRowEndCount;
                                         for (j = i; j < lRecordTotRow; j += lRowEndCount)
                                         {
-                                            RINFO[j][lStart].lMergeRowCount = lRowEndCount;
-                                            for (long k = j + 1; k < (lRowEndCount + j); k++)
+                                            RINFO[j][lStart].lMergeRowCount = Math.Min(lRowEndCount, lRecordTotRow - j);
+                                            for (long k = j + 1; k < (lRowEndCount + j) && k < lRecordTotRow; k++)
                                                 RINFO[k][lStart].lMergeRowCount = -1;
                                         }
                                     }
@@ -255,8 +255,8 @@ namespace BelveTo
 
                                     if (bRecMergeRepeat)
                                     {
-                                        if (i > lRecordHeadRowMaxCnt)
-                                            lRecordHeadRowMaxCnt = i;
+                                        if (i + 1 > lRecordHeadRowMaxCnt)
+                                            lRecordHeadRowMaxCnt = i + 1;
                                         for (j = i; j < lRecordTotRow; j += (lRecordHeadRowMaxCnt > 0) ? lRecordHeadRowMaxCnt : 1)
                                         {
                                             RINFO[j][lStart].lMergeColCount = lColEndCount;
@@ -349,45 +349,51 @@ namespace BelveTo
 
             // 헤더행의 속성과 함께 셀내의 데이터 불러오기
             XmlTextReader textReader = null;
-            textReader = new XmlTextReader(this.srcTableXmlPath);
-            textReader.XmlResolver = null;
-            long nCurrRow = 0;
-            foreach (var rowELMT in HeaderElement.Elements("HeaderRow"))
+            try
             {
-                for (int j = 0; j < lHeaderTotCol; j++)
+                textReader = new XmlTextReader(this.srcTableXmlPath);
+                textReader.XmlResolver = null;
+                long nCurrRow = 0;
+                foreach (var rowELMT in HeaderElement.Elements("HeaderRow"))
                 {
-                    if (HINFO[nCurrRow][j].lMergeRowCount >= 0 && HINFO[nCurrRow][j].lMergeColCount >= 0)
+                    for (int j = 0; j < lHeaderTotCol; j++)
                     {
-                        string sData = "";
-                        while (textReader.Read())          // 셀데이타 추출
+                        if (HINFO[nCurrRow][j].lMergeRowCount >= 0 && HINFO[nCurrRow][j].lMergeColCount >= 0)
                         {
-                            if (textReader.IsStartElement() && !textReader.IsEmptyElement && textReader.Name.Equals("Title"))
+                            string sData = "";
+                            while (textReader.Read())          // 셀데이타 추출
                             {
-                                sData = textReader.ReadString();
-                                break;
+                                if (textReader.IsStartElement() && !textReader.IsEmptyElement && textReader.Name.Equals("Title"))
+                                {
+                                    sData = textReader.ReadString();
+                                    break;
+                                }
                             }
+
+                            string sNewData = "";
+                            string sStyleStr = "", sBgcStr = "", sAlignStr = "";
+                            SplitTableRecordDataAttr(sData, ref sNewData, ref sStyleStr, ref sBgcStr, ref sAlignStr);
+
+                            if (sAlignStr == string.Empty)
+                                sAlignStr = tblHeaderFont.sAlign;
+                            rowELMT.Add(new XElement("HeaderCol",
+                                                     (HINFO[nCurrRow][j].lMergeRowCount > 0) ? new XAttribute("MergeRow", (HINFO[nCurrRow][j].lMergeRowCount)) : null,
+                                                     (HINFO[nCurrRow][j].lMergeColCount > 0) ? new XAttribute("MergeCol", (HINFO[nCurrRow][j].lMergeColCount)) : null,
+                                                     (sAlignStr.Equals("")) ? null : new XAttribute("Align", sAlignStr),
+                                                     (sStyleStr.Equals("")) ? null : new XAttribute("style", sStyleStr),
+                                                     (sBgcStr.Equals("")) ? null : new XAttribute("bgcolor", sBgcStr),
+                                                     sNewData)
+                                       );
                         }
-
-                        string sNewData = "";
-                        string sStyleStr = "", sBgcStr = "", sAlignStr = "";
-                        SplitTableRecordDataAttr(sData, ref sNewData, ref sStyleStr, ref sBgcStr, ref sAlignStr);
-
-                        if (sAlignStr == string.Empty)
-                            sAlignStr = tblHeaderFont.sAlign;
-                        rowELMT.Add(new XElement("HeaderCol",
-                                                 (HINFO[nCurrRow][j].lMergeRowCount > 0) ? new XAttribute("MergeRow", (HINFO[nCurrRow][j].lMergeRowCount)) : null,
-                                                 (HINFO[nCurrRow][j].lMergeColCount > 0) ? new XAttribute("MergeCol", (HINFO[nCurrRow][j].lMergeColCount)) : null,
-                                                 (sAlignStr.Equals("")) ? null : new XAttribute("Align", sAlignStr),
-                                                 (sStyleStr.Equals("")) ? null : new XAttribute("style", sStyleStr),
-                                                 (sBgcStr.Equals("")) ? null : new XAttribute("bgcolor", sBgcStr),
-                                                 sNewData)
-                                   );
                     }
+                    nCurrRow++;
                 }
-                nCurrRow++;
             }
-            if (textReader != null)
-                textReader.Close();
+            finally
+            {
+                if (textReader != null)
+                    textReader.Close();
+            }
         }
         private void RecordDataSet(WordControl.GEN_SETUP tblCellFont)
         {
@@ -428,45 +434,51 @@ namespace BelveTo
                                                 new XAttribute("bgcolor", "#" + string.Format("{0:X6}", tblCellFont.iShapeColor))));
             }
             XmlTextReader textReader = null;
-            textReader = new XmlTextReader(this.srcTableXmlPath);
-            textReader.XmlResolver = null;
-            long nCurrRow = 0;
-            foreach (var el in RecordsElement.Elements("Record"))
+            try
             {
-                for (int j = 0; j < lRecordTotCol; j++)
+                textReader = new XmlTextReader(this.srcTableXmlPath);
+                textReader.XmlResolver = null;
+                long nCurrRow = 0;
+                foreach (var el in RecordsElement.Elements("Record"))
                 {
-                    if (RINFO[nCurrRow][j].lMergeRowCount >= 0 && RINFO[nCurrRow][j].lMergeColCount >= 0)
+                    for (int j = 0; j < lRecordTotCol; j++)
                     {
-                        string sData = "";
-                        while (textReader.Read())          // 셀데이타 추출
+                        if (RINFO[nCurrRow][j].lMergeRowCount >= 0 && RINFO[nCurrRow][j].lMergeColCount >= 0)
                         {
-                            if (textReader.IsStartElement() && !textReader.IsEmptyElement && textReader.Name.Equals("Data"))
+                            string sData = "";
+                            while (textReader.Read())          // 셀데이타 추출
                             {
-                                sData = textReader.ReadString();
-                                break;
+                                if (textReader.IsStartElement() && !textReader.IsEmptyElement && textReader.Name.Equals("Data"))
+                                {
+                                    sData = textReader.ReadString();
+                                    break;
+                                }
                             }
+
+                            string sNewData = "";
+                            string sStyleStr = "", sBgcStr = "", sAlignStr = "";
+                            SplitTableRecordDataAttr(sData, ref sNewData, ref sStyleStr, ref sBgcStr, ref sAlignStr);
+
+                            if (sAlignStr == string.Empty)
+                                sAlignStr = tblCellFont.sAlign;
+                            el.Add(new XElement("Data",
+                                                (RINFO[nCurrRow][j].lMergeRowCount > 0) ? new XAttribute("MergeRowCount", (RINFO[nCurrRow][j].lMergeRowCount)) : null,
+                                                (RINFO[nCurrRow][j].lMergeColCount > 0) ? new XAttribute("MergeColCount", (RINFO[nCurrRow][j].lMergeColCount)) : null,
+                                                (sAlignStr.Equals("")) ? null : new XAttribute("Align", sAlignStr),
+                                                (sStyleStr.Equals("")) ? null : new XAttribute("style", sStyleStr),
+                                                (sBgcStr.Equals("")) ? null : new XAttribute("bgcolor", sBgcStr),
+                                                sNewData)
+                                      );
                         }
-
-                        string sNewData = "";
-                        string sStyleStr = "", sBgcStr = "", sAlignStr = "";
-                        SplitTableRecordDataAttr(sData, ref sNewData, ref sStyleStr, ref sBgcStr, ref sAlignStr);
-
-                        if (sAlignStr == string.Empty)
-                            sAlignStr = tblCellFont.sAlign;
-                        el.Add(new XElement("Data",
-                                            (RINFO[nCurrRow][j].lMergeRowCount > 0) ? new XAttribute("MergeRowCount", (RINFO[nCurrRow][j].lMergeRowCount)) : null,
-                                            (RINFO[nCurrRow][j].lMergeColCount > 0) ? new XAttribute("MergeColCount", (RINFO[nCurrRow][j].lMergeColCount)) : null,
-                                            (sAlignStr.Equals("")) ? null : new XAttribute("Align", sAlignStr),
-                                            (sStyleStr.Equals("")) ? null : new XAttribute("style", sStyleStr),
-                                            (sBgcStr.Equals("")) ? null : new XAttribute("bgcolor", sBgcStr),
-                                            sNewData)
-                                  );
                     }
+                    nCurrRow++;
                 }
-                nCurrRow++;
             }
-            if (textReader != null)
-                textReader.Close();
+            finally
+            {
+                if (textReader != null)
+                    textReader.Close();
+            }
         }
 
 
@@ -616,8 +628,8 @@ namespace BelveTo
                     if (nPos >= 0)
                     {
                         result = result.Substring(0, nPos);
-                        alignStr += result.ToLower();
                     }
+                    alignStr += result.ToLower();
                 }
 
                 // 셀 색상 처리

@@ -4,11 +4,11 @@ namespace BelveTo
 {
     class SetupParse
     {
-        private static bool bSetupApplyAll = true;
+        private bool bSetupApplyAll = true;
         private WordControl.GEN_SETUP txtFont;
         private WordControl.GEN_SETUP imgCapFont;
         private WordControl.GEN_SETUP tblCapFont;
-        private static int iTblStyle = 0;
+        private int iTblStyle = 0;
         private WordControl.GEN_SETUP tblHeaderFont;
         private WordControl.GEN_SETUP tblCellFont;
         private WordControl.GEN_SETUP footerFont;
@@ -110,6 +110,8 @@ namespace BelveTo
                     string[] stpData = eachData.Split(strAttrEnd, System.StringSplitOptions.RemoveEmptyEntries);
                     sep = new string[] { "]" };
                     string[] attrData = stpData[0].Split(sep, System.StringSplitOptions.RemoveEmptyEntries);
+                    if (attrData.Length == 0)
+                        continue;
 
                     sep = new string[] { " " };
                     string[] attrToken = attrData[0].Split(sep, System.StringSplitOptions.RemoveEmptyEntries);

@@ -121,6 +121,8 @@ namespace BelveTo
 			string resourceName = d.ToString() + "\\Resources\\";
 
 			_currentLanguage = culture;
+			if (_resManager != null)
+				_resManager.ReleaseAllResources();
 
                 switch (culture)
                 {

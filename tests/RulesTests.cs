@@ -31,6 +31,8 @@ namespace BelveTo.Tests
 			Assert.Equal(-1, setup.tblCellProperty.iColor);
 			Assert.True(setup.tblCapProperty.bRepeat);
 			Assert.True(new SetupParse("[DRG_TXT_PROPERTY SIZE=9][/DRG_TXT_PROPERTY]").setupApplyAll);
+			// a part with no attributes keeps the defaults
+			Assert.Equal(-1, new SetupParse("[DRG_TXT_PROPERTY][/DRG_TXT_PROPERTY]").txtProperty.iColor);
 		}
 
 		[Fact]
@@ -78,6 +80,18 @@ namespace BelveTo.Tests
 			XElement once = XElement.Load(new MakeTableXml(file, "0").Src2Xml(none, none));
 			Assert.Equal(1, once.Descendants("Data").Count(d => (string)d.Attribute("MergeRowCount") == "2"));
 			Assert.Equal(7, once.Descendants("Data").Count());
+
+			// a repeated row merge that the record rows do not fill twice, and a repeated column merge on the second row
+			string records = "<Table><Header><HeaderRowCount>1</HeaderRowCount><HeaderColCount>2</HeaderColCount><Title>A</Title><Title>B</Title></Header><Records>";
+			File.WriteAllText(file, records + "<RecordRowCount>3</RecordRowCount><RecordColCount>2</RecordColCount><MergeRecord><MergeRowUnit><StartColNumber>1</StartColNumber>"
+				+ "<StartRowNumber>1</StartRowNumber><MergeRowCount>2</MergeRowCount></MergeRowUnit></MergeRecord><Data>g1</Data><Data>1</Data><Data>2</Data><Data>g2</Data><Data>3</Data></Records></Table>");
+			XElement cut = XElement.Load(new MakeTableXml(file, "1").Src2Xml(none, none));
+			Assert.Equal(new[] { "g1", "1", "2", "g2", "3" }, cut.Descendants("Data").Select(d => d.Value));
+			Assert.Equal(new[] { "2", "1" }, cut.Descendants("Data").Select(d => (string)d.Attribute("MergeRowCount")).Where(c => c != null));
+			File.WriteAllText(file, records + "<RecordRowCount>4</RecordRowCount><RecordColCount>2</RecordColCount><MergeRecord><MergeColUnit><StartColNumber>1</StartColNumber>"
+				+ "<StartRowNumber>2</StartRowNumber><MergeColCount>2</MergeColCount></MergeColUnit></MergeRecord><Data>a</Data><Data>b</Data><Data>c</Data><Data>d</Data><Data>e</Data><Data>f</Data></Records></Table>");
+			XElement cols = XElement.Load(new MakeTableXml(file, "1").Src2Xml(none, none));
+			Assert.Equal(new[] { "c", "f" }, cols.Descendants("Data").Where(d => d.Attribute("MergeColCount") != null).Select(d => d.Value));
 		}
 
 		[Fact]
