@@ -225,9 +225,9 @@ namespace BelveTo
 			bool dbResult = true;
 			int nMajorVer = 0;
 
-			nMajorVer = Convert.ToInt32(wd.Version.Substring(0, 2));
 			try
 			{
+				nMajorVer = Convert.ToInt32(wd.Version.Substring(0, 2));
 				if (!MyDocument.Saved)
 				{
 					int index = -1;
@@ -436,7 +436,10 @@ namespace BelveTo
 				doc.Close(ref closeOption, ref closeOption, ref closeOption);
 
 				if(!LoadDocument_sub(m_parentWnd, docFullName, 0))
+				{
+					deActivateEvents = false;
 					return;
+				}
 
 				deActivateEvents = false;
 			}
@@ -521,18 +524,18 @@ namespace BelveTo
 						commandBarCtl.Delete(varTrue);
 					}
 				}
-
-				wd = null;
-				MyDocument = null;
-				WordRange = null;
-				bookmark1 = null;
-				wordWnd = new IntPtr();
-				deActivateEvents = false;
 			}
 			catch(Exception e)
 			{
 				String temp = e.Message;
 			}
+
+			wd = null;
+			MyDocument = null;
+			WordRange = null;
+			bookmark1 = null;
+			wordWnd = new IntPtr();
+			deActivateEvents = false;
 			
 			quitEvent.Set();
 		}
@@ -794,7 +797,7 @@ namespace BelveTo
 						int Count = GetMenuItemCount(pSysMenu);
 						for(i = 0; i < Count+1; i++)
 						{
-							RemoveMenu(pSysMenu, Count-i, MF_REMOVE);
+							RemoveMenu(pSysMenu, Count-i, MF_BYPOSITION | MF_REMOVE);
 						}
 						DrawMenuBar(wordWnd);
 					}
@@ -972,7 +975,7 @@ namespace BelveTo
 				switch(IfContents[i].sType)
 				{
 					case "SET":
-						Embed_Setup(IfContents[i]);
+						dbRes = Embed_Setup(IfContents[i]);
 						break;
 					case "TXT":
 						dbRes = Embed_Text(IfContents[i]);
@@ -1031,6 +1034,7 @@ namespace BelveTo
 			{
 				returnTags = new ImportCompareForm.ITEM_TAG[0];
 			}
+			OpenFD.Dispose();
 		
 			return returnTags;
 		}
@@ -1045,7 +1049,7 @@ namespace BelveTo
 			WordSelection = wd.Application.Selection;
 			string mySelection = WordSelection.Range.get_XML(false);
 			string saveFilename = mModelPath + "\\TableTemplete.xml";
-			using(StreamWriter sw = new StreamWriter(saveFilename, false, System.Text.Encoding.GetEncoding(0)))
+			using(StreamWriter sw = new StreamWriter(saveFilename, false, System.Text.Encoding.UTF8))
 			{
 				sw.Write(mySelection);
 				sw.Close();
@@ -1080,9 +1084,9 @@ namespace BelveTo
                 return;
             }
 
-            //잘라온 단위별로 280자씩 잘라 타이핑을 수행하고 마지막에 개행을 붙여준다.
+            //잘라온 단위별로 280자씩 잘라 타이핑을 수행하고 마지막 단위가 아니면 끝에 개행을 붙여준다.
             for (int i = 0; i < text.Split(delimiter).Length; ++i) {
-                tempText = result[i] + '\n';
+                tempText = (i < result.Length - 1) ? result[i] + '\n' : result[i];
 
                 if (tempText.Length <= nByteLimit) {
                     sel.TypeText(tempText);

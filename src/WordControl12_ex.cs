@@ -693,32 +693,37 @@ namespace BelveTo
 					Thread.Sleep(100);
 
 					Document tmpDoc = wd.Documents.Add(ref varMissing, ref varMissing, ref varMissing, ref varFalse);
-					tmpDoc.Content.InsertXML(xmlText, ref xslPath);
-					tmpDoc.Content.Cut();
-
-					if ( bReplaceTable )
+					try
 					{
-						Microsoft.Office.Interop.Word.Selection sel = tempRange.Application.Selection;
-						object unit = WdUnits.wdLine;
-						sel.EndKey(ref unit, ref varExtend);
-						unit = WdUnits.wdCharacter;
-						sel.MoveRight(ref unit, ref varCount, ref varExtend);
-						if ( ifContents.iAppendFlag == 10 )
+						tmpDoc.Content.InsertXML(xmlText, ref xslPath);
+						tmpDoc.Content.Cut();
+
+						if ( bReplaceTable )
 						{
-							sel.Paste();
+							Microsoft.Office.Interop.Word.Selection sel = tempRange.Application.Selection;
+							object unit = WdUnits.wdLine;
+							sel.EndKey(ref unit, ref varExtend);
+							unit = WdUnits.wdCharacter;
+							sel.MoveRight(ref unit, ref varCount, ref varExtend);
+							if ( ifContents.iAppendFlag == 10 )
+							{
+								sel.Paste();
+							}
+							else
+							{
+								sel.PasteAndFormat(WdRecoveryType.wdPasteDefault);
+							}
+							sel.TypeBackspace();
 						}
 						else
 						{
-							sel.PasteAndFormat(WdRecoveryType.wdPasteDefault);
+							tempRange.Paste();
 						}
-						sel.TypeBackspace();
 					}
-					else
+					finally
 					{
-						tempRange.Paste();
+						tmpDoc.Close(ref varDummy, ref varDummy, ref varDummy);
 					}
-
-					tmpDoc.Close(ref varDummy, ref varDummy, ref varDummy);
 
 					if ( ifContents.iAppendFlag == 0 || ifContents.iAppendFlag == 9 )
 					{
@@ -902,25 +907,30 @@ namespace BelveTo
 					}
 
 					Document tmpDoc = wd.Documents.Add(ref varMissing, ref varMissing, ref varMissing, ref varFalse);
-					tmpDoc.Content.InsertXML(xmlText, ref varMissing);
-					tmpDoc.Content.Cut();
-
-					if ( bReplaceTable )
+					try
 					{
-						Microsoft.Office.Interop.Word.Selection sel = tempRange.Application.Selection;
-						object unit = WdUnits.wdLine;
-						sel.EndKey(ref unit, ref varExtend);
-						unit = WdUnits.wdCharacter;
-						sel.MoveRight(ref unit, ref varCount, ref varExtend);
-						sel.PasteAndFormat(WdRecoveryType.wdPasteDefault);
-						sel.TypeBackspace();
-					}
-					else
-					{
-						tempRange.Paste();
-					}
+						tmpDoc.Content.InsertXML(xmlText, ref varMissing);
+						tmpDoc.Content.Cut();
 
-					tmpDoc.Close(ref varDummy, ref varDummy, ref varDummy);
+						if ( bReplaceTable )
+						{
+							Microsoft.Office.Interop.Word.Selection sel = tempRange.Application.Selection;
+							object unit = WdUnits.wdLine;
+							sel.EndKey(ref unit, ref varExtend);
+							unit = WdUnits.wdCharacter;
+							sel.MoveRight(ref unit, ref varCount, ref varExtend);
+							sel.PasteAndFormat(WdRecoveryType.wdPasteDefault);
+							sel.TypeBackspace();
+						}
+						else
+						{
+							tempRange.Paste();
+						}
+					}
+					finally
+					{
+						tmpDoc.Close(ref varDummy, ref varDummy, ref varDummy);
+					}
 
 					if ( ifContents.iAppendFlag == 0 )
 					{
@@ -1144,12 +1154,12 @@ namespace BelveTo
 				else
 				{
 					col4 = col3.Substring(0, col_start);
-					col4 = col3.Substring(col_start + 1);
+					String col5 = col3.Substring(col_start + 1);
 					col3 = "\\o(Sub(,";
 					col3 = col3 + col4;
 					col3 = col3 + "),";
 					col3 = col3 + "Sup(,";
-					col3 = col3 + col4;
+					col3 = col3 + col5;
 					col3 = col3 + "))";
 				}
 				strEq = col1 + col3 + col2;
@@ -1212,7 +1222,7 @@ namespace BelveTo
 				///////////////////////////////////////////////////////////////////////
 				strCmp = strCmp.Substring(start_dex);
 				//함수명 제거하기..
-				if ( strCmp.Contains("WriteSjqySSuubbScript1") )
+				if ( strCmp.StartsWith("WriteSjqySSuubbScript1") )
 				{
 					//Sub(첫번째 String, sub 숫자 또는 String 또는 유니코드)
 					//Sub(123 또는 (,213))
@@ -1225,7 +1235,7 @@ namespace BelveTo
 					strCmp = strCmp.Substring(start_dex);
 
 					//Sub1(234,Sym(숫자,51))처리 여부
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
@@ -1306,14 +1316,14 @@ namespace BelveTo
 							WriteSubScript1(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strCmp.Contains("WriteSjqySSuubbScript2") )
+				else if ( strCmp.StartsWith("WriteSjqySSuubbScript2") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1; //WriteSjqySSuubbScriptWriteSjqySSuubbScript 길이
 					count = start_dex;
 					WordSelection.Delete(ref unit, ref count);
 					strCmp = strCmp.Substring(start_dex);
 
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
@@ -1388,14 +1398,14 @@ namespace BelveTo
 						WriteSubScript2(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strCmp.Contains("WriteSjqySSuubbScript") )
+				else if ( strCmp.StartsWith("WriteSjqySSuubbScript") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1; //WriteSjqySSuubbScriptWriteSjqySSuubbScript 길이
 					count = start_dex;
 					WordSelection.Delete(ref unit, ref count);
 					strCmp = strCmp.Substring(start_dex);
 
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
 						count = start_dex;
@@ -1474,14 +1484,14 @@ namespace BelveTo
 							WriteSubScript(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strCmp.Contains("WriteSjqySSuuppeerrScript1") )
+				else if ( strCmp.StartsWith("WriteSjqySSuuppeerrScript1") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1;
 					count = start_dex;
 					WordSelection.Delete(ref unit, ref count);
 					strCmp = strCmp.Substring(start_dex);
 
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
@@ -1565,14 +1575,14 @@ namespace BelveTo
 					}
 
 				}
-				else if ( strCmp.Contains("WriteSjqySSuuppeerrScript2") )
+				else if ( strCmp.StartsWith("WriteSjqySSuuppeerrScript2") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1;
 					count = start_dex;
 					WordSelection.Delete(ref unit, ref count);
 					strCmp = strCmp.Substring(start_dex);
 
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
@@ -1647,14 +1657,14 @@ namespace BelveTo
 						WriteSuperScript2(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strCmp.Contains("WriteSjqySSuuppeerrScript") )
+				else if ( strCmp.StartsWith("WriteSjqySSuuppeerrScript") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1;
 					count = start_dex;
 					WordSelection.Delete(ref unit, ref count);
 					strCmp = strCmp.Substring(start_dex);
 
-					if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strCmp.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //만약 AA로 했다면 2가 나옴
 						count = start_dex;
@@ -1734,7 +1744,7 @@ namespace BelveTo
 							WriteSuperScript(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strCmp.Contains("WriteSjqySSyymmbBOOLl") )
+				else if ( strCmp.StartsWith("WriteSjqySSyymmbBOOLl") )
 				{
 					start_dex = strCmp.IndexOf('(') + 1;	//삭제하기관련 //**만약 AA로 했다면 2가 나옴
 					count = start_dex;
@@ -2112,12 +2122,12 @@ namespace BelveTo
 				///////////////////////////////////////////////////////////////////////
 				strSymbol = strSymbol.Substring(start_dex);
 				//함수명 제거하기..
-				if ( strSymbol.Contains("WriteSjqySSuubbScript1") )
+				if ( strSymbol.StartsWith("WriteSjqySSuubbScript1") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1; //WriteSjqySSuubbScriptWriteSjqySSuubbScript 길이
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strSymbol.IndexOf('(') + 1;	//**만약 AA로 했다면 2가 나옴
@@ -2187,12 +2197,12 @@ namespace BelveTo
 							WriteSubScript1(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strSymbol.Contains("WriteSjqySSuubbScript2") )
+				else if ( strSymbol.StartsWith("WriteSjqySSuubbScript2") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1; 
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;		
 						start_dex = strSymbol.IndexOf('(') + 1;
@@ -2255,12 +2265,12 @@ namespace BelveTo
 						WriteSubScript2(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strSymbol.Contains("WriteSjqySSuubbScript") )
+				else if ( strSymbol.StartsWith("WriteSjqySSuubbScript") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1;
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						start_dex = strSymbol.IndexOf('(') + 1;	
 						strSymbol = strSymbol.Substring(start_dex);
@@ -2330,12 +2340,12 @@ namespace BelveTo
 							WriteSubScript(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strSymbol.Contains("WriteSjqySSuuppeerrScript1") )
+				else if ( strSymbol.StartsWith("WriteSjqySSuuppeerrScript1") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1;
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;		
 						start_dex = strSymbol.IndexOf('(') + 1;	
@@ -2407,12 +2417,12 @@ namespace BelveTo
 					}
 
 				}
-				else if ( strSymbol.Contains("WriteSjqySSuuppeerrScript2") )
+				else if ( strSymbol.StartsWith("WriteSjqySSuuppeerrScript2") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1;
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;		
 						start_dex = strSymbol.IndexOf('(') + 1;	
@@ -2476,12 +2486,12 @@ namespace BelveTo
 						WriteSuperScript2(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strSymbol.Contains("WriteSjqySSuuppeerrScript") )
+				else if ( strSymbol.StartsWith("WriteSjqySSuuppeerrScript") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1;
 					strSymbol = strSymbol.Substring(start_dex);
 
-					if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+					if ( strSymbol.Split(')')[0].Contains("WriteSjqySSyymmbBOOLl") )
 					{
 						targetFont.Italic = 1;
 						start_dex = strSymbol.IndexOf('(') + 1;	
@@ -2552,7 +2562,7 @@ namespace BelveTo
 							WriteSuperScript(targetRange, col1, nValue1, FieldString, symbolIndex, bias);
 					}
 				}
-				else if ( strSymbol.Contains("WriteSjqySSyymmbBOOLl") )
+				else if ( strSymbol.StartsWith("WriteSjqySSyymmbBOOLl") )
 				{
 					start_dex = strSymbol.IndexOf('(') + 1;	
 					strSymbol = strSymbol.Substring(start_dex);

@@ -109,6 +109,16 @@ namespace BelveTo.Tests
 				Assert.DoesNotContain("DRG_IMAGE", w.Text);
 				Assert.Contains("E = mc2 holds", w.Text);
 				Assert.DoesNotContain("DRG_MATH", w.Text);
+
+				// each call of an equation or a symbol text is read by its own handler, and SubSup keeps both values
+				Assert.Equal(0, w.Embed(Word.Item("TXT", "Eq", " ", "[DRG_MATH]|EQ|Sup(pp,qq)+Sub(cc,dd)+SubSup(xx,yy)[/DRG_MATH]"),
+					Word.Item("TXT", "Sym", " ", "[DRG_MATH]|SB|Sup(gg,hh)+Sub(ii,jj)+Sym(65)[/DRG_MATH]")));
+				Assert.Equal(1, w.Find("qq").Font.Superscript);
+				Assert.Equal(1, w.Find("dd").Font.Subscript);
+				Assert.Equal(1, w.Find("xx").Font.Subscript);
+				Assert.Equal(1, w.Find("yy").Font.Superscript);
+				Assert.Equal(1, w.Find("hh").Font.Superscript);
+				Assert.NotNull(w.Find("jj+A"));
 			}
 		}
 	}
