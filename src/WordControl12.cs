@@ -435,11 +435,7 @@ namespace BelveTo
 
 				doc.Close(ref closeOption, ref closeOption, ref closeOption);
 
-				if(!LoadDocument_sub(m_parentWnd, docFullName, 0))
-				{
-					deActivateEvents = false;
-					return;
-				}
+				LoadDocument_sub(m_parentWnd, docFullName, 0);
 
 				deActivateEvents = false;
 			}
