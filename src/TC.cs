@@ -183,7 +183,7 @@ namespace BelveTo
 			//ResourceManager에서 가지고 온 문자열에 "\n"을 넣으면
 			//컴파일 시 \가 \\로 변경하여 \n이 문자열로 만들어 진다
 			//이런 방식으로 \n을 써서 Enter를 표현하려면 별도로 처리해주어야 한다
-			return strVal.Replace("\\n", (string)((char)10).ToString());
+			return strVal.Replace("\\n", "\n");
 
 		}
 

@@ -208,7 +208,7 @@ namespace BelveTo
 
 							if ( imgCapFont.iSize > 0 )
 							{
-								tempRange.Font.Size = (float)imgCapFont.iSize;
+								tempRange.Font.Size = imgCapFont.iSize;
 							}
 							tempRange.Font.Bold = ( imgCapFont.bBold == true ? 1 : 0 );
 							tempRange.Font.Italic = ( imgCapFont.bItalic == true ? 1 : 0 );
@@ -437,7 +437,7 @@ namespace BelveTo
 
 							if ( imgCapFont.iSize > 0 )
 							{
-								tempRange.Font.Size = (float)imgCapFont.iSize;
+								tempRange.Font.Size = imgCapFont.iSize;
 							}
 							tempRange.Font.Bold = ( imgCapFont.bBold == true ? 1 : 0 );
 							tempRange.Font.Italic = ( imgCapFont.bItalic == true ? 1 : 0 );
@@ -592,7 +592,7 @@ namespace BelveTo
 
 							if ( imgCapFont.iSize > 0 )
 							{
-								tempRange.Font.Size = (float)imgCapFont.iSize;
+								tempRange.Font.Size = imgCapFont.iSize;
 							}
 							tempRange.Font.Bold = ( imgCapFont.bBold == true ? 1 : 0 );
 							tempRange.Font.Italic = ( imgCapFont.bItalic == true ? 1 : 0 );
@@ -793,7 +793,7 @@ namespace BelveTo
 
 								if ( tblCapFont.iSize > 0 )
 								{
-									capTextRange.Font.Size = (float)tblCapFont.iSize;
+									capTextRange.Font.Size = tblCapFont.iSize;
 								}
 								capTextRange.Font.Bold = ( tblCapFont.bBold == true ? 1 : 0 );
 								capTextRange.Font.Italic = ( tblCapFont.bItalic == true ? 1 : 0 );
@@ -998,7 +998,7 @@ namespace BelveTo
 
 								if ( tblCapFont.iSize > 0 )
 								{
-									capTextRange.Font.Size = (float)tblCapFont.iSize;
+									capTextRange.Font.Size = tblCapFont.iSize;
 								}
 								capTextRange.Font.Bold = ( tblCapFont.bBold == true ? 1 : 0 );
 								capTextRange.Font.Italic = ( tblCapFont.bItalic == true ? 1 : 0 );

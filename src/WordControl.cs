@@ -962,7 +962,7 @@ namespace BelveTo
 			int result = 0;
 
 			// save current selection
-			tempRange = ((Microsoft.Office.Interop.Word._Application)wd.Application).Selection.Range;
+			tempRange = wd.Application.Selection.Range;
 
 			for(int i = 0; i < itemCnt.ToInt32(); i++)
 			{
@@ -1314,7 +1314,7 @@ namespace BelveTo
 			}
 			if (footerFont.iSize > 0)
 			{
-				wdRange.Font.Size = (float)footerFont.iSize;
+				wdRange.Font.Size = footerFont.iSize;
 			}
 			wdRange.Font.Bold = (footerFont.bBold == true ? 1 : 0);
 			wdRange.Font.Italic = (footerFont.bItalic == true ? 1 : 0);
