@@ -505,9 +505,7 @@ namespace BelveTo
         {
             get
             {
-                int iTotCount = 0;
-                iTotCount = SelectedTextItemCount + SelectedImageItemCount + SelectedTableItemCount + SelectedChartItemCount + SelectedImageFileItemCount;
-                return iTotCount;
+                return SelectedTextItemCount + SelectedImageItemCount + SelectedTableItemCount + SelectedChartItemCount + SelectedImageFileItemCount;
             }
         }
 

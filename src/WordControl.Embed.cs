@@ -1090,7 +1090,6 @@ namespace BelveTo
 					}
 				}
 			}
-			begin = "[DRG_MATH]";
 			what = begin;
 			wd.ActiveDocument.Content.Select();
 			WordSelection = targetRange.Application.Selection;
@@ -1101,7 +1100,6 @@ namespace BelveTo
 					ref varMissing, ref varMissing, ref varMissing, ref varMissing) )
 				WordSelection.Cut();
 
-			end = "[/DRG_MATH]";
 			what = end;
 			wd.ActiveDocument.Content.Select();
 			WordSelection = targetRange.Application.Selection;
@@ -1122,7 +1120,6 @@ namespace BelveTo
 			String col3 = string.Empty;
 			String col4 = string.Empty;
 
-			char[] delimChars = strSub.ToCharArray();
 			object read = -1;
 			object Ins = null;
 			object FieldString = "Symbol";
@@ -1201,7 +1198,6 @@ namespace BelveTo
 			WordSelection.MoveLeft(ref unit, ref count, ref Move);
 			//선택 지점을 이동
 			strSub = "WriteSjqy";
-			char[] mydel = strSub.ToCharArray();
 
 			start_dex = strCmp.IndexOf(strSub);
 			if ( start_dex >= 0 )

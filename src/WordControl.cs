@@ -154,7 +154,6 @@ namespace BelveTo
 		private static object varTrue = true;
 		private static object varFalse = false;
 		private static object varMissing = System.Type.Missing;
-		private static object varParaCount  = 2;
 		private static object varUnit = WdUnits.wdParagraph;
 		private static object varCount = 1;
 		private static object varExtend = WdMovementType.wdMove;
@@ -230,9 +229,7 @@ namespace BelveTo
 				nMajorVer = Convert.ToInt32(wd.Version.Substring(0, 2));
 				if (!MyDocument.Saved)
 				{
-					int index = -1;
-
-					index = MyDocument.Name.IndexOf('.');
+					int index = MyDocument.Name.IndexOf('.');
 					String filePath = "";
 					if (index == -1)
 					{
@@ -247,8 +244,7 @@ namespace BelveTo
 						string ext = ".doc";
 						if (nMajorVer >= 12) ext = ".docx";
 						filePath = modelPath + "\\" + filename + ext;
-						bool bUsable = true;
-						bUsable = isUsableFile2(filePath);
+						bool bUsable = isUsableFile2(filePath);
 
 						for (int i = 1; i <= 50 && bUsable == false; ++i)
 						{
@@ -313,9 +309,8 @@ namespace BelveTo
 				wd.Quit(ref doNotSaveChanges, ref closeOption, ref closeOption);
 				quitEvent.WaitOne();
 			}
-			catch(Exception e)
+			catch
 			{
-				String temp = e.Message;
 				dbResult = false;
 			}
 
@@ -521,9 +516,8 @@ namespace BelveTo
 					}
 				}
 			}
-			catch(Exception e)
+			catch
 			{
-				String temp = e.Message;
 			}
 
 			wd = null;
@@ -829,14 +823,13 @@ namespace BelveTo
 			{
 				try
 				{
-					String temp = null;
-					temp = wd.ActiveWindow.Application.CommandBars[k].Name;
-					if(temp == "Whole Table" && sendTemplete == null)
+					String barName = wd.ActiveWindow.Application.CommandBars[k].Name;
+					if(barName == "Whole Table" && sendTemplete == null)
 					{
 						contextMenuNumber = k;
 						AddPopUp(k);
 					}
-					if (temp == "Ribbon")
+					if (barName == "Ribbon")
 					{
 						if (wd.ActiveWindow.Application.CommandBars[k].Height > 80 && System.Convert.ToInt32(wd.Version.Substring(0, 2)) >= 12)
 						{
@@ -923,8 +916,6 @@ namespace BelveTo
 
 		public static void ReDrawWord(int hParentWnd)
 		{
-			IntPtr pWnd = m_parentWnd;
-
 			myControl.ReDrawWord();
 		}
 
@@ -933,12 +924,7 @@ namespace BelveTo
 			RECT pr = new RECT();
 			GetWindowRect(m_parentWnd, ref pr);
 
-			RECT wr=new RECT();
-			GetWindowRect(wordWnd,ref wr);
-
-			wr = pr;
-				
-			MoveWindow(wordWnd, 0, 0, wr.right - wr.left, wr.bottom - wr.top, true);
+			MoveWindow(wordWnd, 0, 0, pr.right - pr.left, pr.bottom - pr.top, true);
 		}
 
 		public static int EmbedWordInside(int itemCnt, ImportCompareForm.ITEM_TAG[] IF_Contents)
@@ -948,9 +934,7 @@ namespace BelveTo
 			
 			wd.ActiveWindow.View.ShowFieldCodes = false;
 
-			Object unit;
-
-            unit = WdUnits.wdStory;
+			Object unit = WdUnits.wdStory;
 			wd.Selection.EndKey(ref unit, ref varMissing);
 
 			return result;
@@ -1017,13 +1001,11 @@ namespace BelveTo
 
 		public ImportCompareForm.ITEM_TAG[] ExportWordInside_Managed(IntPtr itemCnt, IntPtr NotCompViewFlag, ImportCompareForm.ITEM_TAG[] rcvContents)
 		{
-			ImportCompareForm.ITEM_TAG[] inTags = rcvContents;
 			ImportCompareForm.ITEM_TAG[] returnTags = null;
 
-			ImportCompareForm OpenFD = new ImportCompareForm(MyDocument, inTags, NotCompViewFlag);
+			ImportCompareForm OpenFD = new ImportCompareForm(MyDocument, rcvContents, NotCompViewFlag);
 			if ( OpenFD.ShowDialog() == DialogResult.OK )
 			{
-				returnTags = new ImportCompareForm.ITEM_TAG[OpenFD.SelectedTotViewItemCount];
 				returnTags = OpenFD.retStructure;
 			}
 			else
@@ -1081,7 +1063,7 @@ namespace BelveTo
             }
 
             //잘라온 단위별로 280자씩 잘라 타이핑을 수행하고 마지막 단위가 아니면 끝에 개행을 붙여준다.
-            for (int i = 0; i < text.Split(delimiter).Length; ++i) {
+            for (int i = 0; i < result.Length; ++i) {
                 tempText = (i < result.Length - 1) ? result[i] + '\n' : result[i];
 
                 if (tempText.Length <= nByteLimit) {
@@ -1110,7 +1092,6 @@ namespace BelveTo
 				Microsoft.Office.Interop.Word.Selection sel = targetRange.Application.Selection;
 
 				String str = String.Empty;
-				String tempStr = String.Empty;
 				Single tempInt;
 
 				int iPos = 0;
