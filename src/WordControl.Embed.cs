@@ -263,7 +263,7 @@ namespace BelveTo
 
 		private void ToExtractImageInText(Range targetRange, String contentsText)
 		{
-			Object matchCase = WdFindWrap.wdFindStop;
+			Object findWrap = WdFindWrap.wdFindStop;
 			Object ReplaceType = WdReplace.wdReplaceNone;
 
 			string[] contentsTexts = contentsText.Split(new String[] { "[DRG_IMAGE" }, StringSplitOptions.RemoveEmptyEntries);
@@ -295,7 +295,7 @@ namespace BelveTo
 						Range tmpRange = wd.ActiveDocument.Content;
 						if ( tmpRange.Find.Execute(ref findText, ref varMissing, ref varMissing,
 							ref varMissing, ref varMissing, ref varMissing, ref varMissing,
-							ref matchCase, ref varMissing, ref varMissing, ref ReplaceType,
+							ref findWrap, ref varMissing, ref varMissing, ref ReplaceType,
 							ref varMissing, ref varMissing, ref varMissing, ref varMissing) )
 						{
 							tmpRange.Delete(ref varMissing, ref varMissing);
@@ -1063,7 +1063,7 @@ namespace BelveTo
 					{
 						what = eqStr;
 						
-						Object matchCase = WdFindWrap.wdFindStop;
+						Object findWrap = WdFindWrap.wdFindStop;
 						Object ReplaceType = WdReplace.wdReplaceNone;
 						
 						wd.ActiveDocument.Content.Select();
@@ -1071,7 +1071,7 @@ namespace BelveTo
 						Microsoft.Office.Interop.Word.Find find = WordSelection.Find;
 						if ( find.Execute(ref what, ref varMissing, ref varMissing,
 							ref varMissing, ref varMissing, ref varMissing, ref varMissing,
-							ref matchCase, ref varMissing, ref varMissing, ref ReplaceType,
+							ref findWrap, ref varMissing, ref varMissing, ref ReplaceType,
 							ref varMissing, ref varMissing, ref varMissing, ref varMissing) )
 						{
 							if ( find.Text.Contains("|EQ|") )

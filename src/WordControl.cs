@@ -329,7 +329,7 @@ namespace BelveTo
             wd.Activate();
 		}
 
-		private Document RetrieveDocument(string xlfile)
+		private Document RetrieveDocument(string fileName)
 		{
 			IRunningObjectTable rot = null;
 			IEnumMoniker monikers = null;
@@ -355,7 +355,7 @@ namespace BelveTo
 						moniker[0].GetDisplayName(bindCtx, null, out name);
 						Marshal.ReleaseComObject(bindCtx);
 
-						if (name.IndexOf(xlfile) != -1)
+						if (name.IndexOf(fileName) != -1)
 						{
 							Object docObject;
 							rot.GetObject(moniker[0], out docObject);
@@ -681,7 +681,7 @@ namespace BelveTo
 				}
 			}
 
-			Object fileMissing = filename;
+			Object fileNameObj = filename;
 			Object trueObj = true;
 			Object falseObj = false;
 			Object missing = System.Reflection.Missing.Value;
@@ -704,7 +704,7 @@ namespace BelveTo
 					else
 					{
 						Object openFormat = WdOpenFormat.wdOpenFormatAuto;
-						MyDocument = wd.Documents.Open(ref fileMissing,ref falseObj, ref falseObj, ref falseObj, ref varMissing, ref varMissing,
+						MyDocument = wd.Documents.Open(ref fileNameObj,ref falseObj, ref falseObj, ref falseObj, ref varMissing, ref varMissing,
 							ref falseObj, ref varMissing, ref varMissing, ref openFormat, ref varMissing, ref trueObj, ref varMissing, ref varMissing, ref varMissing, ref varMissing);
 					}
 				}
@@ -892,7 +892,7 @@ namespace BelveTo
 
 		public void DocumentSave_Managed(string saveFileName)
 		{
-			Object fileMissing = saveFileName;
+			Object fileNameObj = saveFileName;
 
 			deActivateEvents = true;
 
@@ -900,7 +900,7 @@ namespace BelveTo
 			{
 				if(ViewHiddenMode != 0)
 				{
-					MyDocument.SaveAs(ref fileMissing, ref varMissing, ref varMissing, ref varMissing, ref varMissing,
+					MyDocument.SaveAs(ref fileNameObj, ref varMissing, ref varMissing, ref varMissing, ref varMissing,
 								ref varMissing, ref varMissing, ref varMissing, ref varMissing, ref varMissing, ref varMissing,
 								ref varMissing, ref varMissing, ref varMissing, ref varMissing, ref varMissing);
 
@@ -1092,7 +1092,7 @@ namespace BelveTo
 				Microsoft.Office.Interop.Word.Selection sel = targetRange.Application.Selection;
 
 				String str = String.Empty;
-				Single tempInt;
+				Single tempSingle;
 
 				int iPos = 0;
 				int iTempInt = 0;
@@ -1119,7 +1119,7 @@ namespace BelveTo
 							str = str.Substring(0, iPos);
 						}
 						//12.5적용 가능하게 변경
-						if (Single.TryParse(str, out tempInt)) AttrFontSize = Single.Parse(str);
+						if (Single.TryParse(str, out tempSingle)) AttrFontSize = Single.Parse(str);
 					}
 
 					iPos = contentsText.IndexOf("BOLD=");
